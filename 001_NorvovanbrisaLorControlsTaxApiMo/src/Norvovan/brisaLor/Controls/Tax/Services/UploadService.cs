@@ -1,0 +1,9 @@
+namespace Norvovan.brisaLor.Controls.Tax.Services
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class UploadService
+    {
+    }
+}
