@@ -24,14 +24,14 @@ namespace Norvovan.Framework.Utils
             try
             {
                 if (inputXmlData == null) throw new Exception("Dữ liệu cần ký số không hợp lệ");
-                String nodeBodyPath = "/DATA/BODY";
-                String nodeSignPath = "/DATA/SECURITY/SIGNATURE";
+                string nodeBodyPath = "/DATA/BODY";
+                string nodeSignPath = "/DATA/SECURITY/SIGNATURE";
                 XmlDocument docxml = new XmlDocument() { PreserveWhitespace = false };
                 Stream inputXmlContent = new MemoryStream(inputXmlData);
                 docxml.Load(inputXmlContent);
                 XmlNode bodyNode = docxml.SelectSingleNode(nodeBodyPath);
                 if (bodyNode == null) throw new Exception("Node dữ liệu cần ký số không hợp lệ");
-                String guidStr = "body";
+                string guidStr = "body";
                 if (bodyNode.Attributes != null && bodyNode.Attributes["id"] != null)
                 {
                     guidStr = bodyNode.Attributes["id"].Value;
@@ -86,13 +86,13 @@ namespace Norvovan.Framework.Utils
             return null;
         }
 
-        public static String SignBodyContent(String inputXml)
+        public static string SignBodyContent(string inputXml)
         {
             try
             {
-                if (String.IsNullOrEmpty(inputXml)) throw new Exception("Dữ liệu cần ký số không hợp lệ");
-                String nodeBodyPath = "/DATA/BODY";
-                String nodeSignPath = "/DATA/SECURITY/SIGNATURE";
+                if (string.IsNullOrEmpty(inputXml)) throw new Exception("Dữ liệu cần ký số không hợp lệ");
+                string nodeBodyPath = "/DATA/BODY";
+                string nodeSignPath = "/DATA/SECURITY/SIGNATURE";
                 XmlDocument docxml = new XmlDocument();
                 docxml.PreserveWhitespace = false;
                 docxml.LoadXml(inputXml);
@@ -152,7 +152,8 @@ namespace Norvovan.Framework.Utils
                 }
 
                 XmlAttribute att = docxml.CreateAttribute("id");
-                att.InnerText = Guid.NewGuid().ToString();
+                // An XML ID is an NCName, which may not start with a digit as a bare GUID can.
+                att.InnerText = "id-" + Guid.NewGuid().ToString();
                 bodyNode.Attributes.SetNamedItem(att);
                 Reference reference = new Reference("#" + att.InnerText);
                 reference.DigestMethod = SignedXml.XmlDsigSHA1Url;
@@ -252,7 +253,7 @@ namespace Norvovan.Framework.Utils
                 PdfStamper stamper = iTextSharp.text.pdf.PdfStamper.CreateSignature(reader, baos, '\0');
                 BaseFont baseFont = BaseFont.CreateFont(@"c:/windows/fonts/times.ttf", "Identity-H", true);
                 iTextSharp.text.Font layoutFont2 = new iTextSharp.text.Font(baseFont, 7);
-                layoutFont2.Color = iTextSharp.text.BaseColor.RED;
+                layoutFont2.Color = iTextSharp.text.BaseColor.Red;
                 PdfSignatureAppearance signatureAppearance = stamper.SignatureAppearance;
                 signatureAppearance.Layer2Font = layoutFont2;
                 signatureAppearance.SignDate = DateTime.Now;
@@ -269,10 +270,10 @@ namespace Norvovan.Framework.Utils
                 sigArea.EnableBorderSide(Rectangle.RIGHT_BORDER);
                 sigArea.EnableBorderSide(Rectangle.TOP_BORDER);
                 sigArea.Border = Rectangle.TOP_BORDER;
-                sigArea.BorderColor = iTextSharp.text.BaseColor.RED;
+                sigArea.BorderColor = iTextSharp.text.BaseColor.Red;
 
                 signatureAppearance.SetVisibleSignature(sigArea, 1, "Signature");
-                iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.CMS);
+                iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.Cms);
                 byte[] result = baos.ToArray();
                 baos.Flush();
                 baos.Close();
@@ -310,7 +311,7 @@ namespace Norvovan.Framework.Utils
 
                 PdfStamper stamper = null;
                 AcroFields af = reader.AcroFields;
-                List<string> names = af.GetSignatureNames();
+                IList<string> names = af.GetSignatureNames();
                 int empty_signature_fields_count = names.Count + 1;
                 if (empty_signature_fields_count > 1)
                 {
@@ -328,7 +329,7 @@ namespace Norvovan.Framework.Utils
 
                 var baseFont = BaseFont.CreateFont(@"c:/windows/fonts/times.ttf", "Identity-H", true);
                 iTextSharp.text.Font layoutFont2 = new iTextSharp.text.Font(baseFont, 7);
-                layoutFont2.Color = iTextSharp.text.BaseColor.RED;
+                layoutFont2.Color = iTextSharp.text.BaseColor.Red;
                 signatureAppearance.Layer2Font = layoutFont2;
 
                 StringBuilder sb = new StringBuilder("");
@@ -362,14 +363,14 @@ namespace Norvovan.Framework.Utils
                 sigArea.EnableBorderSide(Rectangle.RIGHT_BORDER);
                 sigArea.EnableBorderSide(Rectangle.TOP_BORDER);
                 sigArea.Border = 15;
-                sigArea.BorderColor = iTextSharp.text.BaseColor.RED;
+                sigArea.BorderColor = iTextSharp.text.BaseColor.Red;
                 signatureAppearance.SetVisibleSignature(sigArea, dynamicSignature, "Signature " + (empty_signature_fields_count -1).ToString());
                 stamper.SetFullCompression();
 
                 X509CertificateParser cp = new X509CertificateParser();
                 Org.BouncyCastle.X509.X509Certificate[] chain = new Org.BouncyCastle.X509.X509Certificate[] { cp.ReadCertificate(cert.RawData) };
 
-                iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.CMS);
+                iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.Cms);
                 byte[] result = baos.ToArray();
                 baos.Flush();
                 baos.Close();
@@ -385,13 +386,13 @@ namespace Norvovan.Framework.Utils
             return null;
         }
 
-        private static String GetCN(Org.BouncyCastle.X509.X509Certificate cert)
+        private static string GetCN(Org.BouncyCastle.X509.X509Certificate cert)
         {
-            String dn = cert.SubjectDN.ToString();
-            String[] dnSplits = dn.Split(new String[] { "," }, StringSplitOptions.None);
-            foreach (String dnSplit in dnSplits)
+            string dn = cert.SubjectDN.ToString();
+            string[] dnSplits = dn.Split(new string[] { "," }, StringSplitOptions.None);
+            foreach (string dnSplit in dnSplits)
             {
-                String dnSplitTrimmed = dnSplit.Trim();
+                string dnSplitTrimmed = dnSplit.Trim();
                 if (dnSplitTrimmed.ToLower().IndexOf("cn") == 0)
                 {
                     return dnSplitTrimmed.Substring(dnSplitTrimmed.IndexOf("=") + 1);
@@ -419,7 +420,7 @@ namespace Norvovan.Framework.Utils
 
 
 
-        public static void SignWithThisCert(String SourcePdfFileName, String fontPath, iTextSharp.text.Rectangle viTri, string DestPdfFileName, Action failCallBack, Action successCallBack)
+        public static void SignWithThisCert(string SourcePdfFileName, string fontPath, iTextSharp.text.Rectangle viTri, string DestPdfFileName, Action failCallBack, Action successCallBack)
         {
 
             var store = new X509Store(StoreLocation.CurrentUser);
@@ -452,8 +453,8 @@ namespace Norvovan.Framework.Utils
             layoutFont.SetColor(255, 0, 0);
             signatureAppearance.Layer2Font = layoutFont;
             signatureAppearance.SetVisibleSignature(sigArea, 1, subject);
-            signatureAppearance.SignatureRenderingMode = iTextSharp.text.pdf.PdfSignatureAppearance.RenderingMode.DESCRIPTION;
-            iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.CMS);
+            signatureAppearance.Render = iTextSharp.text.pdf.PdfSignatureAppearance.SignatureRender.Description;
+            iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.Cms);
             successCallBack.Invoke();
         }
     }

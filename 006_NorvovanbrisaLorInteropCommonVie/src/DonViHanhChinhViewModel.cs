@@ -1,4 +1,5 @@
 using System;
+using StringUtils = Norvovan.Framework.Utils.String;
 
 namespace Norvovan.brisaLor.Interop.Common.ViewModel
 {

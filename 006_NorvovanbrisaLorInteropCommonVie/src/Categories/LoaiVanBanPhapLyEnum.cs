@@ -30,6 +30,11 @@ namespace Norvovan.brisaLor.Interop.Common.ViewModel.Categories
         FileMXDSoDoGCN = 19,
         FileMXDSoDoTL = 20,
         FileMXDSoDoTD = 21,
-        FileSoDiaChinhDienTu = 22
+        FileSoDiaChinhDienTu = 22,
+        /// <summary>
+        /// Slips the office receives: NVTC transfer slip and information-gathering slip.
+        /// </summary>
+        TN_TheoDoiTinhHinhTapCHDD_ChuyenVanPhong = 23,
+        TN_PhieuThuThapThongTin = 24
     }
 }

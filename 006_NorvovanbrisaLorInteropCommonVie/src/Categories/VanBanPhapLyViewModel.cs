@@ -1,4 +1,5 @@
 using System;
+using ELoaiVanBanPhapLy = Norvovan.brisaLor.Interop.Common.ViewModel.Categories.LoaiVanBanPhapLyEnum;
 
 namespace Norvovan.brisaLor.Interop.Common.ViewModel.Categories
 {
