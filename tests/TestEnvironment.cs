@@ -1,0 +1,46 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+namespace Tests
+{
+    /// <summary>
+    /// What the runs need around the code: the throwaway certificate that .ci/test-cert.sh
+    /// installs, and Windows' font path that the PDF signing opens, relative to the working folder.
+    /// </summary>
+    public static class TestEnvironment
+    {
+        public static readonly string Root = FindRoot();
+        static string thumbprint;
+
+        static string FindRoot()
+        {
+            var dir = new DirectoryInfo(Path.GetDirectoryName(typeof(TestEnvironment).Assembly.Location));
+            while (!File.Exists(Path.Combine(dir.FullName, ".ci", "test-cert.sh"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        public static string Thumbprint
+        {
+            get
+            {
+                if (thumbprint != null) return thumbprint;
+                var info = new ProcessStartInfo("bash", "\"" + Path.Combine(Root, ".ci", "test-cert.sh") + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+                using (var process = Process.Start(info))
+                {
+                    thumbprint = process.StandardOutput.ReadToEnd().Trim();
+                    process.WaitForExit();
+                }
+                return thumbprint;
+            }
+        }
+
+        public static void ProvideWindowsFont()
+        {
+            var font = Path.Combine("c:", "windows", "fonts", "times.ttf");
+            if (File.Exists(font)) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(font));
+            File.Copy("/usr/share/fonts/truetype/liberation/LiberationSerif-Regular.ttf", font);
+        }
+    }
+}
