@@ -1,10 +1,6 @@
 using System;
 using Norvovan.brisaLor.Controls.Tax;
-using Norvovan.brisaLor.Controls.Tax.Data;
 using Norvovan.brisaLor.SignThueXMLApp.Controls;
-using Norvovan.Framework.Report.Provider;
-using Norvovan.Framework.Report.Models;
-using Norvovan.Framework.MessageBox;
 using System.Net.Http;
 
 namespace Norvovan.brisaLor.SignThueXMLApp

@@ -33,7 +33,8 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
         public void ShowDataForm(string data)
         {
-            if (Application.MessageLoop)
+            // Mono clears MessageLoop when any modal dialog closes, so the UI thread is also known by its context.
+            if (Application.MessageLoop || System.Threading.SynchronizationContext.Current is WindowsFormsSynchronizationContext)
             {
                 MessageData message = null;
                 try

@@ -77,4 +77,19 @@ namespace Norvovan.brisaLor.SignThueXMLApp
         CanTho2 = 292,
         CaMau2 = 296
     }
+
+    static class Program
+    {
+        /// <summary>
+        /// Runs without a main window: the AppContext listens for the web page's messages and
+        /// opens the signing forms.
+        /// </summary>
+        [System.STAThread]
+        static void Main()
+        {
+            System.Windows.Forms.Application.EnableVisualStyles();
+            System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(false);
+            System.Windows.Forms.Application.Run(new AppContext());
+        }
+    }
 }

@@ -13,6 +13,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Net.Http.Headers;
 using RegionEndpoint = Amazon.RegionEndpoint;
+using DigitalSign = Norvovan.Framework.Utils.DigitalSign;
 
 namespace Norvovan.brisaLor.SignThueXMLApp
 {

@@ -420,6 +420,15 @@ namespace Norvovan.Framework.Utils
 
 
 
+        /// <summary>
+        /// Storage keys as the callers keep them. No decoder ships here: the key is handed back as
+        /// it is given, and a storage that takes it as it is works with it.
+        /// </summary>
+        public static string Decrypt(string value, string key = "")
+        {
+            return value;
+        }
+
         public static void SignWithThisCert(string SourcePdfFileName, string fontPath, iTextSharp.text.Rectangle viTri, string DestPdfFileName, Action failCallBack, Action successCallBack)
         {
 

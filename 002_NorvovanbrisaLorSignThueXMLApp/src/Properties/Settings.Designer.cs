@@ -12,5 +12,37 @@ namespace Norvovan.brisaLor.SignThueXMLApp.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("8081")]
+        public int Port {
+            get {
+                return ((int)(this["Port"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("/KySo")]
+        public string ServicePath {
+            get {
+                return ((string)(this["ServicePath"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/cadas")]
+        public string HttpCadasAddressDefault {
+            get {
+                return ((string)(this["HttpCadasAddressDefault"]));
+            }
+        }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8090/lpm")]
+        public string HttpLPMAddressDefault {
+            get {
+                return ((string)(this["HttpLPMAddressDefault"]));
+            }
+        }
     }
 }
