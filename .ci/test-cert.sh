@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Makes a throwaway self-signed RSA certificate with its key and installs it in Mono's
 # CurrentUser store, in both folders Mono keeps ("My" and "MY"). No key is ever committed.
-# Usage: .ci/test-cert.sh [subject]   (prints the certificate's thumbprint)
+# Usage: .ci/test-cert.sh [subject [pfx-copy]]   (prints the certificate's thumbprint; the
+# optional copy of the PKCS#12 file, password PW, is for tests that sign without the store)
 set -euo pipefail
 subject=${1:-"/C=VN/L=Ha Noi/O=Test/OU=So TNMT/OU=Phong A/CN=Nguyen Van A"}
 dir=$(mktemp -d)
@@ -17,4 +18,5 @@ for store in My MY; do
   mkdir -p "$HOME/.config/.mono/certs/$store"
   cp "$dir/cert.cer" "$HOME/.config/.mono/certs/$store/$thumb.cer"
 done
+[ -z "${2:-}" ] || cp "$dir/cert.pfx" "$2"
 echo "$thumb"

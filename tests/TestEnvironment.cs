@@ -35,6 +35,15 @@ namespace Tests
             }
         }
 
+        /// <summary>Another throwaway certificate with its key, read from its PKCS#12 copy.</summary>
+        public static System.Security.Cryptography.X509Certificates.X509Certificate2 Certificate(string subject)
+        {
+            string pfx = Path.GetTempFileName();
+            var info = new ProcessStartInfo("bash", "\"" + Path.Combine(Root, ".ci", "test-cert.sh") + "\" \"" + subject + "\" \"" + pfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(info)) process.WaitForExit();
+            return new System.Security.Cryptography.X509Certificates.X509Certificate2(pfx, "PW", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+        }
+
         public static void ProvideWindowsFont()
         {
             var font = Path.Combine("c:", "windows", "fonts", "times.ttf");

@@ -12,6 +12,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Norvovan.brisaLor.SignThueXMLApp;
 
 namespace Norvovan.brisaLor.SignSoDiaChinhApp
 {
@@ -402,7 +403,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
 
                     // For C:\AppKySoDiaChinh\pdf\ABC.pdf the output is
                     // C:\AppKySoDiaChinh\pdf\ABC-signed.pdf, and an existing one is deleted first.
-                    string DestPdfFileName = Path.GetDirectoryName(SourcePdfFileName) + "\\" + Path.GetFileNameWithoutExtension(SourcePdfFileName) + "-signed.pdf";
+                    string DestPdfFileName = Path.Combine(Path.GetDirectoryName(SourcePdfFileName), Path.GetFileNameWithoutExtension(SourcePdfFileName) + "-signed.pdf");
 
                     X509CertificateParser cp = new X509CertificateParser();
                     // The chain holds only the signing certificate itself, and no issuer
@@ -499,17 +500,17 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                         // The Times font is loaded from Resources and embedded with IDENTITY_H so
                         // Vietnamese diacritics render. A missing file throws and ends in the
                         // invalid-certificate message.
-                        iTextSharp.text.Font fnt = new iTextSharp.text.Font(iTextSharp.text.pdf.BaseFont.CreateFont(Application.StartupPath + "\\Resources\\times.ttf", iTextSharp.text.pdf.BaseFont.IDENTITY_H, iTextSharp.text.pdf.BaseFont.EMBEDDED), 8f, iTextSharp.text.Font.BOLD);
+                        iTextSharp.text.Font fnt = new iTextSharp.text.Font(iTextSharp.text.pdf.BaseFont.CreateFont(Path.Combine(Application.StartupPath, "Resources", "times.ttf"), iTextSharp.text.pdf.BaseFont.IDENTITY_H, iTextSharp.text.pdf.BaseFont.EMBEDDED), 8f, iTextSharp.text.Font.BOLD);
                         fnt.SetColor(255, 0, 0);
                         signatureAppearance.Layer2Font = fnt;
 
                         signatureAppearance.SetVisibleSignature(rect, lastPage, signName);
 
-                        iTextSharp.text.Image signatureFieldImage = iTextSharp.text.Image.GetInstance(Application.StartupPath + "\\Resources\\quoc_huy_small.png");
+                        iTextSharp.text.Image signatureFieldImage = iTextSharp.text.Image.GetInstance(Path.Combine(Application.StartupPath, "Resources", "quoc_huy_small.png"));
                         signatureAppearance.SignatureGraphic = signatureFieldImage;
-                        signatureAppearance.SignatureRenderingMode = iTextSharp.text.pdf.PdfSignatureAppearance.RenderingMode.GRAPHIC_AND_DESCRIPTION;
+                        signatureAppearance.Render = iTextSharp.text.pdf.PdfSignatureAppearance.SignatureRender.GraphicAndDescription;
 
-                        iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, externalSignature, chain, null, null, null, 0, iTextSharp.text.pdf.security.CryptoStandard.CMS);
+                        iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, externalSignature, chain, null, null, null, 0, iTextSharp.text.pdf.security.CryptoStandard.Cms);
                     }
                     catch (Exception ex)
                     {

@@ -112,6 +112,22 @@ namespace BackEnd
                     return slip == null ? null : new { MaHoSo = slip["MaHoSo"], SoPhieu = slip["SoPhieu"], TenChuSuDung = slip["TenChuSuDung"], DiaChi = slip["DiaChi"], NoiDungPhieuChuyen = slip["Xml"] };
                 case "cadas/api/lienthongthue/SignLienThongThueXML":
                     return Record(json);
+                case "cadas/api/sodiachinh/GetDanhSachSoDiaChinh":
+                    var ids = (request.QueryString["dsIdChuSdThuaDat"] ?? "").Split(',', ';').Select(s => s.Trim()).ToList();
+                    return Books.Where(b => ids.Contains((string)b["Idchusdthuadat"]) && (request.QueryString["daKySo"] != "True" || b["Idsodiachinh"].Type != JTokenType.Null)).ToList();
+                case "cadas/api/sodiachinh/ExportPDF":
+                    var book = Books.FirstOrDefault(b => (string)b["Idchusdthuadat"] == (string)json["IdChuSdThuaDat"]);
+                    return book == null ? null : MakePdf("SỔ ĐỊA CHÍNH", "Chủ sử dụng: " + book["Tenchu"], "Địa chỉ: " + book["Diachichu"], "Tờ bản đồ số " + book["Soto"] + ", thửa đất số " + book["Sothututhua"], "Người lập: " + json["CurrentUserInfo"]);
+                case "cadas/api/dvhc/GetFilePath":
+                    return args.Length == 1 ? (string)seed["DvhcFolders"][args[0]] : null;
+                case "cadas/api/sodiachinh/AddSoDiaChinh":
+                    return RecordBook((JObject)json);
+                case "lpm/api/File/UploadFile":
+                    string destination = request.QueryString["path"];
+                    Storage[destination] = body;
+                    return new { Status = true, Message = "", Data = new { StoredRelativePath = destination, FileName = Path.GetFileName(destination) } };
+                case "lpm/api/File/PresignedGetObject":
+                    return Storage.ContainsKey((string)json["ObjectPath"]) ? new { Status = true, Message = "", Data = baseUrl + "/storage/" + json["ObjectPath"] } : (object)new { Status = false, Message = "Không có file " + json["ObjectPath"], Data = (string)null };
                 default:
                     return null;
             }
@@ -128,6 +144,19 @@ namespace BackEnd
                 return false;
             lock (SignedSlips) SignedSlips.Add((JObject)command);
             Console.WriteLine("recorded signed slip " + command["HoSoDangKyId"] + " by " + command["NguoiKy"]);
+            return true;
+        }
+
+        /// <summary>Keeps a book whose stored PDF is there and not yet recorded, giving it an id.</summary>
+        bool RecordBook(JObject command)
+        {
+            var book = Books.FirstOrDefault(b => (string)b["Idchusdthuadat"] == (string)command["Idchusdthuadat"]);
+            if (book == null || book["Idsodiachinh"].Type != JTokenType.Null || !Storage.ContainsKey((string)command["Urlsodiachinhdientu"] ?? ""))
+                return false;
+            book["Idsodiachinh"] = Guid.NewGuid().ToString();
+            book["Urlsodiachinhdientu"] = command["Urlsodiachinhdientu"];
+            lock (RecordedBooks) RecordedBooks.Add(command);
+            Console.WriteLine("recorded cadastral book " + command["Idchusdthuadat"] + " at " + command["Urlsodiachinhdientu"]);
             return true;
         }
 
