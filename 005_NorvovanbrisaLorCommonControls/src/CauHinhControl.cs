@@ -4,12 +4,13 @@ using System.Data;
 using System.Linq;
 using Norvovan.Framework.Data;
 using Norvovan.Framework.Utils;
-using Norvovan.brisaLor.Common.Interop.ViewModel;
-using Norvovan.brisaLor.Common.Interop.ViewModel.Account;
-using Norvovan.brisaLor.Common.Interop.ViewModel.DanhMuc;
+using Norvovan.brisaLor.Interop.Common.ViewModel;
+using Norvovan.brisaLor.Interop.Common.ViewModel.Account;
+using Norvovan.brisaLor.Interop.Common.ViewModel.Categories;
 using Norvovan.brisaLor.Data.Entities;
 using Newtonsoft.Json;
 using Database = Norvovan.brisaLor.Data.Entities.Context.Database;
+using Convert = System.Convert;
 
 namespace Norvovan.brisaLor.Common.Controls
 {

@@ -1,5 +1,5 @@
 using System;
-using Norvovan.brisaLor.Common.Interop.ViewModel;
+using Norvovan.brisaLor.Interop.Common.ViewModel;
 using Norvovan.brisaLor.Data.Entities;
 
 namespace Norvovan.brisaLor.Common.Controls

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Norvovan.Framework.Utils;
-using Norvovan.brisaLor.Common.Interop.ViewModel;
+using Norvovan.brisaLor.Interop.Common.ViewModel;
 using File = Norvovan.Framework.Utils.File;
 using String = Norvovan.Framework.Utils.String;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Norvovan.Framework.Data;
-using Norvovan.brisaLor.Common.Interop.ViewModel;
+using Norvovan.brisaLor.Interop.Common.ViewModel;
 using Norvovan.brisaLor.Data.Entities;
 
 namespace Norvovan.brisaLor.Common.Controls

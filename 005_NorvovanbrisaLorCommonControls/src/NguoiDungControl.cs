@@ -5,9 +5,10 @@ using System.Linq;
 using Norvovan.Framework.Data;
 using Norvovan.Framework.DataAccess;
 using Norvovan.Framework.Utils;
-using Norvovan.brisaLor.Common.Interop.ViewModel;
-using Norvovan.brisaLor.Common.Interop.ViewModel.Account;
+using Norvovan.brisaLor.Interop.Common.ViewModel;
+using Norvovan.brisaLor.Interop.Common.ViewModel.Account;
 using Norvovan.brisaLor.Data.Entities;
+using String = System.String;
 
 namespace Norvovan.brisaLor.Common.Controls
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Norvovan.brisaLor.Common.Interop.ViewModel.Account;
-using Norvovan.brisaLor.Common.Interop.ViewModel;
+using Norvovan.brisaLor.Interop.Common.ViewModel.Account;
+using Norvovan.brisaLor.Interop.Common.ViewModel;
 using Norvovan.Framework.Data;
 using Norvovan.brisaLor.Data.Entities;
 using System.Data;

@@ -1,0 +1,124 @@
+-- Tables that Norvovan.brisaLor.Common.Controls reads and writes (SQL Server, schema dbo).
+-- Column types are those the code casts to: INT as int, TINYINT as byte, BIT as bool,
+-- BIGINT as long, DATETIME as DateTime.
+CREATE TABLE dbo.PhongBan (
+    Ma NVARCHAR(50) NOT NULL PRIMARY KEY,
+    Ten NVARCHAR(255) NULL,
+    MoTa NVARCHAR(500) NULL,
+    KhoaCha NVARCHAR(50) NULL,
+    ThuTuSapXep TINYINT NOT NULL DEFAULT 0,
+    TrangThai BIT NOT NULL DEFAULT 1,
+    NgayChinhSua DATETIME NULL,
+    NguoiChinhSua NVARCHAR(50) NULL
+)
+CREATE TABLE dbo.ChucVu (
+    Ma NVARCHAR(50) NOT NULL PRIMARY KEY,
+    Ten NVARCHAR(255) NULL,
+    MoTa NVARCHAR(500) NULL
+)
+CREATE TABLE dbo.NguoiDung (
+    TenDangNhap NVARCHAR(50) NOT NULL PRIMARY KEY,
+    TenDayDu NVARCHAR(255) NULL,
+    Email NVARCHAR(255) NULL,
+    MaPhongBan NVARCHAR(50) NULL,
+    MaChucVu NVARCHAR(50) NULL,
+    MatKhau NVARCHAR(255) NULL
+)
+CREATE TABLE dbo.Quyen (
+    Ma NVARCHAR(50) NOT NULL PRIMARY KEY,
+    Ten NVARCHAR(255) NULL,
+    MoTa NVARCHAR(500) NULL
+)
+CREATE TABLE dbo.NguoiDung_Quyen (
+    TenDangNhap NVARCHAR(50) NOT NULL,
+    MaQuyen NVARCHAR(50) NOT NULL,
+    PRIMARY KEY (TenDangNhap, MaQuyen)
+)
+CREATE TABLE dbo.QuyenDuLieu (
+    TenDangNhap NVARCHAR(50) NOT NULL,
+    MaTinh INT NOT NULL DEFAULT 0,
+    MaHuyen INT NOT NULL DEFAULT 0,
+    MaXa INT NOT NULL DEFAULT 0,
+    ChoPhepSua BIT NOT NULL DEFAULT 0
+)
+CREATE TABLE dbo.NhomNguoiDung (
+    Ma NVARCHAR(50) NOT NULL PRIMARY KEY,
+    Ten NVARCHAR(255) NULL,
+    MoTa NVARCHAR(500) NULL
+)
+CREATE TABLE dbo.NguoiDung_Nhom (
+    TenDangNhap NVARCHAR(50) NOT NULL,
+    MaNhom NVARCHAR(50) NOT NULL,
+    LaTruongNhom BIT NOT NULL DEFAULT 0,
+    PRIMARY KEY (TenDangNhap, MaNhom)
+)
+CREATE TABLE dbo.DVHC (
+    MaDVHC INT NOT NULL PRIMARY KEY,
+    MaTinh INT NOT NULL,
+    MaHuyen INT NOT NULL DEFAULT 0,
+    MaXa INT NOT NULL DEFAULT 0,
+    Ten NVARCHAR(255) NOT NULL
+)
+CREATE TABLE dbo.HeThong (
+    COL_ID INT NOT NULL PRIMARY KEY,
+    DV_MaTinh INT NOT NULL DEFAULT 0,
+    DV_MaHuyen INT NOT NULL DEFAULT 0,
+    DV_MaXa INT NOT NULL DEFAULT 0,
+    DV_CapTrienKhai TINYINT NULL,
+    StorageType TINYINT NULL,
+    StorageServer NVARCHAR(255) NULL,
+    StorageUser NVARCHAR(255) NULL,
+    StoragePort INT NULL,
+    StoragePass NVARCHAR(500) NULL,
+    UseWorkflow BIT NULL,
+    UseWorkflow_UseESB BIT NULL,
+    SDE_IP NVARCHAR(255) NULL,
+    SDE_Port INT NULL,
+    SDE_DB NVARCHAR(255) NULL,
+    SDE_Account NVARCHAR(255) NULL,
+    SDE_Password NVARCHAR(500) NULL,
+    SDE_Folder NVARCHAR(500) NULL,
+    SDE_ConnectionType BIT NULL,
+    SDE_MDBFile NVARCHAR(500) NULL,
+    SDE_LoadMXD BIT NULL,
+    SDE_MXDFile NVARCHAR(500) NULL,
+    DecimalSeparator NVARCHAR(5) NULL,
+    DateSeparator NVARCHAR(5) NULL,
+    DoChinhXac TINYINT NULL
+)
+CREATE TABLE dbo.CauHinhRieng (
+    UserId NVARCHAR(50) NOT NULL PRIMARY KEY,
+    DV_MaTinh INT NOT NULL DEFAULT 0,
+    DV_MaHuyen INT NOT NULL DEFAULT 0,
+    DV_MaXa INT NOT NULL DEFAULT 0,
+    SDE_IP NVARCHAR(255) NULL,
+    SDE_Port INT NULL,
+    SDE_DB NVARCHAR(255) NULL,
+    SDE_Account NVARCHAR(255) NULL,
+    SDE_Password NVARCHAR(500) NULL,
+    SDE_Folder NVARCHAR(500) NULL,
+    SDE_ConnectionType BIT NULL,
+    SDE_MDBFile NVARCHAR(500) NULL,
+    SDE_LoadMXD BIT NULL,
+    SDE_MXDFile NVARCHAR(500) NULL
+)
+CREATE TABLE dbo.AppConfig (
+    Id BIGINT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ConfigName NVARCHAR(255) NOT NULL,
+    ConfigValue NVARCHAR(MAX) NULL,
+    NguoiDung NVARCHAR(50) NULL,
+    ConfigType TINYINT NOT NULL,
+    NguoiChinhSua NVARCHAR(50) NULL,
+    NgayChinhSua DATETIME NOT NULL DEFAULT GETDATE()
+)
+CREATE TABLE dbo.ChuoiGiaTri (
+    Ma NVARCHAR(50) NOT NULL PRIMARY KEY,
+    Ten NVARCHAR(255) NULL,
+    MoTa NVARCHAR(500) NULL,
+    TuSo INT NOT NULL DEFAULT 0,
+    DenSo INT NOT NULL DEFAULT 0,
+    SoHienTai INT NOT NULL DEFAULT 0,
+    DoDaiChuoiSo INT NOT NULL DEFAULT 0,
+    TienTo NVARCHAR(50) NULL,
+    HauTo NVARCHAR(50) NULL
+)
