@@ -88,7 +88,7 @@ namespace Tests
             var recorded = fixture.Server.SignedSlips.Last();
             Assert.Equal("bd-2", (string)recorded["HoSoDangKyId"]);
             Assert.Equal("Nguyen Van A", (string)recorded["NguoiKy"]);
-            Assert.True(BackEndServer.SignatureVerifies((string)recorded["XmlKySo"]));
+            UtilsSigningTests.VerifiedXml((string)recorded["XmlKySo"]);
             Assert.Contains("<MA_HS>HS-0002</MA_HS>", (string)recorded["xmlChuyenThue"]);
         }
 

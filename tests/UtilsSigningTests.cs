@@ -18,7 +18,7 @@ namespace Tests
 
         public UtilsSigningTests() => TestEnvironment.ProvideWindowsFont();
 
-        static XmlDocument VerifiedXml(string xml)
+        internal static XmlDocument VerifiedXml(string xml)
         {
             var doc = new XmlDocument { PreserveWhitespace = false };
             doc.LoadXml(xml);
