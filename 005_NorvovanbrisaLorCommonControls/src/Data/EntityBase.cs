@@ -56,13 +56,10 @@ namespace Norvovan.brisaLor.Data.Entities
             return Context.Database.GetDataTable(sql, parameters);
         }
 
-        /// <summary>The rows of CommandSelect: its columns, joins and conditions.</summary>
+        /// <summary>The rows of CommandSelect: its columns over the table and its joins.</summary>
         public DataTable SelectByCommand()
         {
-            var parameters = new List<KeyValuePair<string, object>>();
-            string sql = "SELECT " + CommandSelect.ColumnNames + " FROM dbo." + TableName
-                + (CommandSelect.Relations?.ToSql() ?? string.Empty) + (CommandSelect.Filter ?? new SQLFilter()).ToSql(parameters);
-            return Context.Database.GetDataTable(sql, parameters);
+            return Context.Database.GetDataTable("SELECT " + CommandSelect.ColumnNames + " FROM dbo." + TableName + (CommandSelect.Relations?.ToSql() ?? string.Empty));
         }
 
         /// <summary>Loads the row with this entity's key; false when there is none.</summary>

@@ -110,11 +110,10 @@ namespace Norvovan.Framework.Data
         }
     }
 
-    /// <summary>What an entity's SelectByCommand selects: columns, joins and conditions.</summary>
+    /// <summary>What an entity's SelectByCommand selects: columns and joins.</summary>
     public class SQLCommandSelect
     {
         public string ColumnNames { get; set; } = "*";
         public SQLRelations Relations { get; set; }
-        public SQLFilter Filter { get; set; }
     }
 }
