@@ -62,6 +62,12 @@ namespace Tests
             Assert.True(phongBan.InsUpdatePhongBan(new PhongBanViewModel { MaPhong = "TD", TenPhongBan = "Thẩm định", MaPhongCha = "SO" }).Status);
             Assert.Equal("Thẩm định", phongBan.GetPhongById("TD").TenPhongBan);
 
+            // A stored code: the same name reaches the parent-code check, another name stops before it.
+            var same = phongBan.CheckExistsPhongBan(new PhongBanViewModel { MaPhong = "VP", TenPhongBan = "Văn phòng đăng ký", MaPhongCha = "SO" });
+            Assert.True(same.IsValid);
+            Assert.Null(same.ViewModel);
+            Assert.Equal("Mã khóa cha bị sai, bỏ qua", phongBan.CheckExistsPhongBan(new PhongBanViewModel { MaPhong = "VP", TenPhongBan = "Văn phòng đăng ký", MaPhongCha = "XX" }).ViewModel);
+            Assert.Equal("Tên phòng ban khác, bỏ qua", phongBan.CheckExistsPhongBan(new PhongBanViewModel { MaPhong = "VP", TenPhongBan = "Khác", MaPhongCha = "SO" }).ViewModel);
             Assert.False(phongBan.CheckExistsPhongBan(new PhongBanViewModel { MaPhong = "MOI" }).IsValid);
             Assert.True(phongBan.DeletePhongBanByMa("TD").Status);
             Assert.Equal("Xóa phòng ban không thành công, xem log để biết thêm chi tiết!", phongBan.DeletePhongBanByMa("TD").Message);

@@ -369,11 +369,9 @@ namespace Norvovan.brisaLor.Common.Controls
                 new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, input.MaPhong)));
             if ((int)count > 0)
             {
-                // This second count compares the Ma column against TenPhongBan, not the Ten
-                // column.
                 count = Norvovan.brisaLor.Data.Entities.Context.Database.GetCountInDataTable("*",
                     PhongBanFields.TableName,
-                    new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, input.TenPhongBan)));
+                    new SQLFilter(new SQLWhereClause(PhongBanFields.Ten, input.TenPhongBan)));
                 if ((int)count > 0)
                 {
                     if (!string.IsNullOrEmpty(input.MaPhongCha))

@@ -6,6 +6,7 @@ namespace Norvovan.brisaLor.Data.Entities
     {
         public const string TableName = "PhongBan";
         public const string Ma = "Ma";
+        public const string Ten = "Ten";
         public const string KhoaCha = "KhoaCha";
     }
 
