@@ -41,7 +41,9 @@ namespace Tests
             string pfx = Path.GetTempFileName();
             var info = new ProcessStartInfo("bash", "\"" + Path.Combine(Root, ".ci", "test-cert.sh") + "\" \"" + subject + "\" \"" + pfx + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
             using (var process = Process.Start(info)) process.WaitForExit();
-            return new System.Security.Cryptography.X509Certificates.X509Certificate2(pfx, "PW", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(pfx, "PW", System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+            File.Delete(pfx);
+            return certificate;
         }
 
         public static void ProvideWindowsFont()

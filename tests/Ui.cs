@@ -33,7 +33,13 @@ namespace Tests
                 invoker.CreateControl();
                 Ready.Set();
                 // Application.Exit ends the loop (the programs call it); the next one starts at once.
-                while (true) Application.Run();
+                // Mono leaves a plain SynchronizationContext behind, so each loop gets the one a
+                // program's UI thread has, which 002's AppContext keeps.
+                while (true)
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    Application.Run();
+                }
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
