@@ -91,7 +91,7 @@ namespace Tests
             {
                 Assert.Equal("sodiachinh/10105/" + book["Idchusdthuadat"] + "-signed.pdf", (string)book["Urlsodiachinhdientu"]);
                 var pdf = fixture.Server.Storage[(string)book["Urlsodiachinhdientu"]];
-                UtilsSigningTests.AssertPdfSignaturesVerify(pdf, 1);
+                UtilsSigningTests.AssertPdfSignaturesVerify(pdf, 1, "Người ký: Nguyen Van A", "Cơ quan: Phong A, So TNMT, tỉnh Ha Noi", "Thời gian ký:");
                 var fields = new PdfReader(pdf).AcroFields;
                 Assert.Equal("Nguyen Van Ađã ký lên văn bản này!", fields.VerifySignature(fields.GetSignatureNames()[0]).Reason);
             }

@@ -101,7 +101,7 @@ namespace Tests
             var recorded = fixture.Server.SignedSlips.Last();
             Assert.Equal("bd-1", (string)recorded["HoSoDangKyId"]);
             Assert.Equal("don-dang-ky-signed.pdf;hoso/HS-0001/don-dang-ky-signed.pdf", (string)recorded["DafFiles"].Single());
-            UtilsSigningTests.AssertPdfSignaturesVerify(fixture.Server.Storage["hoso/HS-0001/don-dang-ky-signed.pdf"], 1);
+            UtilsSigningTests.AssertPdfSignaturesVerify(fixture.Server.Storage["hoso/HS-0001/don-dang-ky-signed.pdf"], 1, "-Ký bởi: Nguyen Van A", "-Lý do: Ký số hồ sơ chuyển thuế", "-Địa chỉ: Việt Nam");
         }
 
         [Fact]

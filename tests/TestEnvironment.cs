@@ -49,9 +49,8 @@ namespace Tests
         public static void ProvideWindowsFont()
         {
             var font = Path.Combine("c:", "windows", "fonts", "times.ttf");
-            if (File.Exists(font)) return;
             Directory.CreateDirectory(Path.GetDirectoryName(font));
-            File.Copy("/usr/share/fonts/truetype/liberation/LiberationSerif-Regular.ttf", font);
+            File.Copy("/usr/share/fonts/truetype/liberation2/LiberationSerif-Regular.ttf", font, true);
         }
     }
 }

@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Xml;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -31,7 +33,8 @@ namespace Tests
             return doc;
         }
 
-        public static void AssertPdfSignaturesVerify(byte[] pdf, int count)
+        /// <summary>Checks the signatures, and that the last one's box shows each of boxTexts whole.</summary>
+        public static void AssertPdfSignaturesVerify(byte[] pdf, int count, params string[] boxTexts)
         {
             var fields = new PdfReader(pdf).AcroFields;
             var names = fields.GetSignatureNames();
@@ -41,6 +44,49 @@ namespace Tests
                 Assert.True(fields.SignatureCoversWholeDocument(names.Last()));
                 Assert.True(fields.VerifySignature(name).Verify(), "signature " + name + " does not verify");
             }
+            var appearance = fields.GetFieldItem(names.Last()).GetWidget(0).GetAsDict(PdfName.Ap).Get(PdfName.N);
+            // Lines wrap anywhere in the box, so white space is left out of the comparison.
+            string shown = Regex.Replace(AppearanceText((PrStream)PdfReader.GetPdfObject(appearance)), @"\s", "");
+            Assert.DoesNotContain("SignatureNotVerified", shown);
+            foreach (var text in boxTexts) Assert.Contains(Regex.Replace(text, @"\s", ""), shown);
+        }
+
+        /// <summary>The text an appearance stream and the forms it draws show, read back through
+        /// each embedded font's ToUnicode map.</summary>
+        static string AppearanceText(PrStream stream)
+        {
+            var resources = stream.GetAsDict(PdfName.Resources);
+            var text = new StringBuilder();
+            Dictionary<int, string> map = null;
+            var parser = new PdfContentParser(new PrTokeniser(PdfReader.GetStreamBytes(stream)));
+            var operands = new List<PdfObject>();
+            while (parser.Parse(operands).Count > 0)
+            {
+                string op = operands.Last().ToString();
+                if (op == "Tf")
+                {
+                    var toUnicode = resources.GetAsDict(PdfName.Font).GetAsDict((PdfName)operands[0]).Get(PdfName.Tounicode);
+                    map = toUnicode == null ? null : ToUnicodeMap((PrStream)PdfReader.GetPdfObject(toUnicode));
+                }
+                else if (op == "Do")
+                    text.Append(AppearanceText((PrStream)PdfReader.GetPdfObject(resources.GetAsDict(PdfName.Xobject).Get((PdfName)operands[0]))));
+                foreach (var s in operands.SelectMany(o => o is PdfArray a ? a.ArrayList : new List<PdfObject> { o }).OfType<PdfString>())
+                {
+                    byte[] bytes = s.GetOriginalBytes();
+                    if (map == null) text.Append(Encoding.GetEncoding(1252).GetString(bytes));
+                    else for (int i = 0; i + 1 < bytes.Length; i += 2) text.Append(map[bytes[i] << 8 | bytes[i + 1]]);
+                }
+            }
+            return text.ToString();
+        }
+
+        static Dictionary<int, string> ToUnicodeMap(PrStream cmap)
+        {
+            var map = new Dictionary<int, string>();
+            foreach (Match range in Regex.Matches(Encoding.ASCII.GetString(PdfReader.GetStreamBytes(cmap)), "<([0-9A-Fa-f]+)>\\s*<([0-9A-Fa-f]+)>\\s*<([0-9A-Fa-f]+)>"))
+                for (int code = System.Convert.ToInt32(range.Groups[1].Value, 16), to = System.Convert.ToInt32(range.Groups[2].Value, 16); code <= to; code++)
+                    map[code] = char.ConvertFromUtf32(System.Convert.ToInt32(range.Groups[3].Value, 16) + code - System.Convert.ToInt32(range.Groups[1].Value, 16));
+            return map;
         }
 
         public static byte[] MakePdf(string text)
@@ -86,12 +132,12 @@ namespace Tests
         {
             var pick = Ui.PickCertificate(TestEnvironment.Thumbprint);
             var once = Ui.Run(() => DigitalSign.SignPdf(MakePdf("Sổ địa chính"), "Ký duyệt", "Hà Nội"), pick);
-            AssertPdfSignaturesVerify(once, 1);
+            AssertPdfSignaturesVerify(once, 1, "-Ký bởi: Nguyen Van A", "-Lý do: Ký duyệt", "-Địa chỉ: Hà Nội");
             var twice = Ui.Run(() => DigitalSign.SignPdf(once, "Ký lại", "Hà Nội"), pick);
             AssertPdfSignaturesVerify(twice, 2);
             Assert.Equal("Ký lại", new PdfReader(twice).AcroFields.VerifySignature("Signature 1").Reason);
 
-            AssertPdfSignaturesVerify(Ui.Run(() => DigitalSign.SignPdfOlder(MakePdf("Phiếu")), pick), 1);
+            AssertPdfSignaturesVerify(Ui.Run(() => DigitalSign.SignPdfOlder(MakePdf("Phiếu")), pick), 1, "Location: Đơn vị mẫu");
             Assert.Null(Ui.Run(() => DigitalSign.SignPdf(MakePdf("Phiếu"), "r", "l"), Ui.CancelPicker));
         }
 
@@ -103,7 +149,7 @@ namespace Tests
             bool failed = false, succeeded = false;
             Ui.Run(() => DigitalSign.SignWithThisCert(source, "c:/windows/fonts/times.ttf", new Rectangle(36, 36, 236, 96), dest, () => failed = true, () => succeeded = true), Ui.PickCertificate(TestEnvironment.Thumbprint));
             Assert.True(succeeded && !failed);
-            AssertPdfSignaturesVerify(File.ReadAllBytes(dest), 1);
+            AssertPdfSignaturesVerify(File.ReadAllBytes(dest), 1, "Digitally signed by Nguyen Van A");
 
             succeeded = false;
             Ui.Run(() => DigitalSign.SignWithThisCert(source, "c:/windows/fonts/times.ttf", new Rectangle(36, 36, 236, 96), dest, () => failed = true, () => succeeded = true), Ui.CancelPicker);

@@ -448,6 +448,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
 
 
                         iTextSharp.text.pdf.PdfSignatureAppearance signatureAppearance = pdfStamper.SignatureAppearance;
+                        signatureAppearance.Acro6Layers = true;
 
                         if (cert.Extensions["2.5.29.17"] != null)
                         {

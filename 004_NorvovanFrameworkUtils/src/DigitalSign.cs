@@ -255,6 +255,7 @@ namespace Norvovan.Framework.Utils
                 iTextSharp.text.Font layoutFont2 = new iTextSharp.text.Font(baseFont, 7);
                 layoutFont2.Color = iTextSharp.text.BaseColor.Red;
                 PdfSignatureAppearance signatureAppearance = stamper.SignatureAppearance;
+                signatureAppearance.Acro6Layers = true;
                 signatureAppearance.Layer2Font = layoutFont2;
                 signatureAppearance.SignDate = DateTime.Now;
                 signatureAppearance.Reason = "TDTT TNMT-DVM";
@@ -322,6 +323,7 @@ namespace Norvovan.Framework.Utils
                     stamper = PdfStamper.CreateSignature(reader, baos, '\0');
                 }
                 PdfSignatureAppearance signatureAppearance = stamper.SignatureAppearance;
+                signatureAppearance.Acro6Layers = true;
                 
                 signatureAppearance.SignDate = DateTime.Now;
                 signatureAppearance.Reason = reason;
@@ -455,6 +457,7 @@ namespace Norvovan.Framework.Utils
             iTextSharp.text.pdf.PdfStamper stamper = iTextSharp.text.pdf.PdfStamper.CreateSignature(reader, newstrm, '\0', null, true);
 
             iTextSharp.text.pdf.PdfSignatureAppearance signatureAppearance = stamper.SignatureAppearance;
+            signatureAppearance.Acro6Layers = true;
 
             iTextSharp.text.Rectangle sigArea = viTri;
                 

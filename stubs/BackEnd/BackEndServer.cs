@@ -218,7 +218,7 @@ namespace BackEnd
             }
         }
 
-        static string FontPath => "/usr/share/fonts/truetype/liberation/LiberationSerif-Regular.ttf";
+        static string FontPath => "/usr/share/fonts/truetype/liberation2/LiberationSerif-Regular.ttf";
 
         static void Reply(HttpListenerContext context, int status, string text) => Reply(context, status, Encoding.UTF8.GetBytes(text), "application/json; charset=utf-8");
 
