@@ -46,11 +46,16 @@ namespace Tests
             return certificate;
         }
 
+        static bool fontProvided;
+
+        /// <summary>Copies the font once a run, over any older copy an earlier run left.</summary>
         public static void ProvideWindowsFont()
         {
+            if (fontProvided) return;
             var font = Path.Combine("c:", "windows", "fonts", "times.ttf");
             Directory.CreateDirectory(Path.GetDirectoryName(font));
             File.Copy("/usr/share/fonts/truetype/liberation2/LiberationSerif-Regular.ttf", font, true);
+            fontProvided = true;
         }
     }
 }

@@ -84,8 +84,10 @@ namespace Tests
         {
             var map = new Dictionary<int, string>();
             foreach (Match range in Regex.Matches(Encoding.ASCII.GetString(PdfReader.GetStreamBytes(cmap)), "<([0-9A-Fa-f]+)>\\s*<([0-9A-Fa-f]+)>\\s*<([0-9A-Fa-f]+)>"))
-                for (int code = System.Convert.ToInt32(range.Groups[1].Value, 16), to = System.Convert.ToInt32(range.Groups[2].Value, 16); code <= to; code++)
-                    map[code] = char.ConvertFromUtf32(System.Convert.ToInt32(range.Groups[3].Value, 16) + code - System.Convert.ToInt32(range.Groups[1].Value, 16));
+            {
+                int[] values = range.Groups.Cast<Group>().Skip(1).Select(g => System.Convert.ToInt32(g.Value, 16)).ToArray();
+                for (int code = values[0]; code <= values[1]; code++) map[code] = char.ConvertFromUtf32(values[2] + code - values[0]);
+            }
             return map;
         }
 
