@@ -139,12 +139,14 @@ namespace Tests
         public void Settings_are_upserted_and_a_delete_that_matches_nothing_rolls_back()
         {
             Assert.False(cauHinh.DeleteAppConfigByConfigName("KHONG.CO").Status);
-            var first = cauHinh.InsUpdateCauHinhControl(new AppConfigViewModel { ConfigName = "UI.Mau", ConfigValue = "Xanh", ConfigType = (byte)AppConfigType.System, NgayChinhSua = DateTime.Now });
+            var first = cauHinh.InsUpdateCauHinhControl(new AppConfigViewModel { ConfigName = "UI.Mau", ConfigValue = "Xanh", ConfigType = (byte)AppConfigType.User, NguoiDung = "khac", NgayChinhSua = DateTime.Now });
+            cauHinh.InsUpdateCauHinhControl(new AppConfigViewModel { ConfigName = "UI.Mau", ConfigValue = "Vàng", ConfigType = (byte)AppConfigType.User, NguoiDung = "nva", NgayChinhSua = DateTime.Now });
             var replaced = cauHinh.InsUpdateCauHinhControl(new AppConfigViewModel { ConfigName = "UI.Mau", ConfigValue = "Đỏ", ConfigType = (byte)AppConfigType.User, NguoiDung = "nva", NgayChinhSua = DateTime.Now });
             Assert.True(long.Parse(replaced.NewId) > long.Parse(first.NewId));
-            Assert.Equal("Đỏ", cauHinh.GetByName("UI.Mau").ConfigValue);
             Assert.Equal("Đỏ", cauHinh.GetByName("UI.Mau", "nva").ConfigValue);
-            Assert.Null(cauHinh.GetByName("UI.Mau", "khac"));
+            // One user's save keeps the other users' rows of that name.
+            Assert.Equal("Xanh", cauHinh.GetByName("UI.Mau", "khac").ConfigValue);
+            Assert.Null(cauHinh.GetByName("UI.Mau", "khong"));
             Assert.True(cauHinh.DeleteAppConfigByConfigName("UI.Mau").Status);
             Assert.Null(cauHinh.GetByName("UI.Mau"));
 

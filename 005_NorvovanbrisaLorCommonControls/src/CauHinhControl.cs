@@ -75,7 +75,7 @@ namespace Norvovan.brisaLor.Common.Controls
                 // The delete runs in its own committed transaction before the insert, so if Insert
                 // fails the old value is already gone; the delete result is not checked, and a
                 // name with no existing rows makes the delete roll back, which is harmless here.
-                DeleteAppConfigByConfigName(input.ConfigName);
+                DeleteAppConfigByConfigName(input.ConfigName, input.NguoiDung);
                 result.Status = appEntity.Insert();
                 result.NewId = appEntity.Id.ToString();
             }
@@ -89,7 +89,7 @@ namespace Norvovan.brisaLor.Common.Controls
 
 
 
-        public UpdateDeleteResultViewModel DeleteAppConfigByConfigName(string configName)
+        public UpdateDeleteResultViewModel DeleteAppConfigByConfigName(string configName, string nguoiDung = null)
         {
             var result = new UpdateDeleteResultViewModel();
             Database.StartSingletonTransaction("Xóa Config Setting");
@@ -99,6 +99,8 @@ namespace Norvovan.brisaLor.Common.Controls
                 SQLFilter sqlFilter = new SQLFilter(
                     new SQLWhereClause(AppConfigFields.ConfigName, configName)
                     );
+                if (!string.IsNullOrEmpty(nguoiDung))
+                    sqlFilter.Add(new SQLWhereClause(AppConfigFields.NguoiDung, nguoiDung));
                 bool success = Convert.ToBoolean(appEntity.DeleteByFilter(sqlFilter));
 
                 if (success)
