@@ -71,6 +71,11 @@ namespace Tests
             Assert.False(phongBan.CheckExistsPhongBan(new PhongBanViewModel { MaPhong = "MOI" }).IsValid);
             Assert.True(phongBan.DeletePhongBanByMa("TD").Status);
             Assert.Equal("Xóa phòng ban không thành công, xem log để biết thêm chi tiết!", phongBan.DeletePhongBanByMa("TD").Message);
+
+            // A department whose parent was deleted by code still lists, one level below the missing parent.
+            phongBan.InsertPhongBan(new PhongBanViewModel { MaPhong = "MC", TenPhongBan = "Mồ côi", MaPhongCha = "TD" });
+            Assert.Equal(1, phongBan.GetPhongs().Single(p => p.MaPhong == "MC").Level);
+            Assert.Equal(1, phongBan.GetPhongById("MC").Level);
         }
 
         [Fact]

@@ -59,9 +59,8 @@ namespace Norvovan.brisaLor.Common.Controls
                     bool lever = true;
                     int levelId = 0;
                     string work = res.MaPhongCha;
-                    // Each pass loads the parent row and climbs one step. The loop assumes every
-                    // KhoaCha names an existing row; dt.Rows[0] throws when it does not, and a
-                    // cycle in KhoaCha keeps the loop running.
+                    // Each pass loads the parent row and climbs one step. It stops at a KhoaCha
+                    // that names no row; a cycle in KhoaCha keeps the loop running.
                     while (lever)
                     {
                         // Incremented before the lookup, so a department whose parent is a root
@@ -72,6 +71,8 @@ namespace Norvovan.brisaLor.Common.Controls
                         filter = new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, work));
                         DataTable dt = phongEnt.SelectByFilter(filter);
 
+                        if (dt.Rows.Count == 0)
+                            break;
                         DataRow drTemp = dt.Rows[0];
 
                         if (string.IsNullOrEmpty(drTemp["KhoaCha"].ToString()))
@@ -168,6 +169,8 @@ namespace Norvovan.brisaLor.Common.Controls
                             SQLFilter filter = new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, work));
                             DataTable dt = phongEnt.SelectByFilter(filter);
 
+                            if (dt.Rows.Count == 0)
+                                break;
                             DataRow drTemp = dt.Rows[0];
 
                             if (string.IsNullOrEmpty(drTemp["KhoaCha"].ToString()))
