@@ -200,6 +200,7 @@ namespace Tests
             Assert.Equal("Huyện Phúc Thọ", cauHinh.GetCauHinhRiengDonViTrienKhai(user).TenHuyen);
             Assert.True(cauHinh.UpdateCauHinhRiengKetNoiCSDLBanDo(new MapDatabaseConnectionViewModel { MapDatabaseType = (byte)MapDatabaseType.ESRIDatabase, Server = "sde2", Password = "p2" }, user).Status);
             Assert.Equal("p2", cauHinh.GetCauHinhRiengKetNoiCSDLBanDo(user).Password);
+            Assert.NotEqual("p2", Context.Database.GetDataTable("SELECT SDE_Password FROM dbo.CauHinhRieng").Rows[0][0]);
             Assert.Null(cauHinh.GetCauHinhRiengDonViTrienKhai(null));
         }
 

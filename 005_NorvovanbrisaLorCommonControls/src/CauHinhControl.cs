@@ -585,9 +585,7 @@ namespace Norvovan.brisaLor.Common.Controls
                     Username = row["SDE_Account"].ToString().Trim(),
                     Password = row["SDE_Password"].ToString().Trim()
                 };
-                // Unlike the system-wide read, this password is returned exactly as stored,
-                // without Decrypt, and UpdateCauHinhRiengKetNoiCSDLBanDo stores it without
-                // Encrypt.
+                viewModel.Password = Security.Decrypt(viewModel.Password);
                 if (row["SDE_ConnectionType"] != DBNull.Value)
                 {
                     viewModel.MapDatabaseType = (bool)row["SDE_ConnectionType"] ? (byte)MapDatabaseType.ESRIDatabase : (byte)MapDatabaseType.GeodatabaseFile;
@@ -631,7 +629,7 @@ namespace Norvovan.brisaLor.Common.Controls
                 listOfFields.Add("SDE_IP", input.Server);
                 listOfFields.Add("SDE_DB", input.Database);
                 listOfFields.Add("SDE_Account", input.Username);
-                listOfFields.Add("SDE_Password", input.Password);
+                listOfFields.Add("SDE_Password", Security.Encrypt(input.Password));
             }
 
             result.Status = Database.Update("CauHinhRieng", listOfFields, sqlFilter) > 0;
