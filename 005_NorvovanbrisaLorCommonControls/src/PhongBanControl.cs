@@ -381,7 +381,7 @@ namespace Norvovan.brisaLor.Common.Controls
                     {
                         count = Norvovan.brisaLor.Data.Entities.Context.Database.GetCountInDataTable("*",
                         PhongBanFields.TableName,
-                        new SQLFilter(new SQLWhereClause(PhongBanFields.KhoaCha, input.MaPhongCha)));
+                        new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, input.MaPhongCha)));
 
                         if ((int)count > 0)
                         {
