@@ -352,9 +352,9 @@ namespace Norvovan.brisaLor.Common.Controls
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw ex;
+                throw;
             }
             return results;
         }
