@@ -56,7 +56,7 @@ namespace Norvovan.brisaLor.Interop.Common.ViewModel.Categories
                     tieuDe = string.Format("{0} số {1} ngày {2} của {3}",
                         typeTitle,
                         SoVanBan,
-                        NgayHieuLuc.Value.ToString("dd/MM/yyyy"),
+                        NgayHieuLuc.Value.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture),
                         CoQuanPheDuyet);
                 }
                 else
