@@ -287,9 +287,7 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
                 if (requestType == 1)
                 {
                     insUpdateChildNote(xmlDoc, headerNode, "NGUOICHUYEN", input.TenNguoiChuyen);
-                    // The transfer date uses the current culture's date separator; an invariant
-                    // culture is not specified here.
-                    insUpdateChildNote(xmlDoc, headerNode, "NGAYCHUYEN", input.RequestDate.ToString("dd/MM/yyyy"));
+                    insUpdateChildNote(xmlDoc, headerNode, "NGAYCHUYEN", input.RequestDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
                 }
                 // Transaction and error fields are cleared so a reused request does not carry over
                 // a previous reply's values.
