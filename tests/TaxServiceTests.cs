@@ -95,8 +95,8 @@ namespace Tests
             Assert.Equal("42", received.SelectSingleNode("/DATA/BODY/ROW/SYSTEM_INFO/SEQ_ID").InnerText);
             Assert.Empty(received.SelectNodes("/DATA/BODY/text()"));
             string vedat = received.SelectSingleNode("/DATA/BODY/ROW/TT_CHUNG/HSPL_VEDAT").InnerText;
-            Assert.StartsWith("Đơn " + OauthService.config.baseUrl_TNMT_ShareFile + " a.pdf", vedat);
-            Assert.Contains(OauthService.config.baseUrl_TNMT_ShareFile + " b.pdf", vedat);
+            Assert.StartsWith("Đơn " + OauthService.config.baseUrl_TNMT_ShareFile + "a.pdf", vedat);
+            Assert.Contains(OauthService.config.baseUrl_TNMT_ShareFile + "b.pdf", vedat);
 
             slip.Body.Row.TT_CHUNG.SoPhieu = "PC-8";
             Assert.Equal("PC-8", TnmtTctService.GuiPhieuChuyen(slip).Body.Row.TT_CHUNG.SoPhieu);

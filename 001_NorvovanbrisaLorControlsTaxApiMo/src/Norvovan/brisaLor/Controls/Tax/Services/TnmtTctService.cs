@@ -237,7 +237,7 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
                 StringBuilder stringBuilder = new StringBuilder();
                 foreach (string linkShareFile in input.LinkShareFiles)
                 {
-                    stringBuilder.AppendLine(string.Format("{0} {1}", OauthService.config.baseUrl_TNMT_ShareFile, linkShareFile));
+                    stringBuilder.AppendLine(string.Format("{0}{1}", OauthService.config.baseUrl_TNMT_ShareFile, linkShareFile));
                 }
                 string hosoDonphuongStr = string.Empty;
                 XmlNode hosoDonphuongNode = xmlDoc.SelectSingleNode("/DATA/BODY/ROW/TT_CHUNG/HSPL_VEDAT");
