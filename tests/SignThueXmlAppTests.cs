@@ -117,6 +117,29 @@ namespace Tests
         }
 
         [Fact]
+        public void An_upload_that_storage_refuses_is_reported_as_failed()
+        {
+            string lpm = WebService.HttpLPMAddressDefault, file = Path.GetTempFileName();
+            using (var presign = new System.Net.HttpListener())
+            {
+                string url = "http://127.0.0.1:" + TaxAuthorityFixture.FreePort() + "/";
+                presign.Prefixes.Add(url);
+                presign.Start();
+                presign.BeginGetContext(r =>
+                {
+                    var context = presign.EndGetContext(r);
+                    var answer = System.Text.Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new { IsError = false, Data = fixture.Url + "storage/hoso/x.pdf?X-Key=het-han" }));
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }, null);
+                WebService.HttpLPMAddressDefault = url + "lpm";
+                try { Assert.False(WebService.UploadFilePutPresignedLPM(WebService.BucketLpm, "hoso/x.pdf", file, "Bearer test-token").Result); }
+                finally { WebService.HttpLPMAddressDefault = lpm; File.Delete(file); }
+            }
+            Assert.False(fixture.Server.Storage.ContainsKey("hoso/x.pdf"));
+        }
+
+        [Fact]
         public void A_malformed_message_is_refused()
         {
             Ui.Start(() => { }, Ui.Answer("OK"));

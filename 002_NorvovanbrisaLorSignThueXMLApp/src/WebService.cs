@@ -542,6 +542,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                             content.Headers.ContentType = new MediaTypeHeaderValue("application/pdf");
                             putRequest.Content = content;
                             HttpResponseMessage response = await client.SendAsync(putRequest);
+                            if (!response.IsSuccessStatusCode) return false;
                         }
                         return true;
                     }
