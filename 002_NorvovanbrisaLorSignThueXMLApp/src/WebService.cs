@@ -502,6 +502,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     var content = new StreamContent(File.OpenRead(pathFile));
                     putRequest.Content = content;
                     HttpResponseMessage response = await client.SendAsync(putRequest);
+                    if (!response.IsSuccessStatusCode) return false;
                 }
                 return true;
             }
