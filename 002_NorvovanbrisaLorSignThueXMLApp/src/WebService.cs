@@ -764,7 +764,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     ForcePathStyle = true
                 };
 
-                var s3Client = new AmazonS3Client(_accessKey, _secretKey, config);
+                var s3Client = new AmazonS3Client(DigitalSign.Decrypt(_accessKey), DigitalSign.Decrypt(_secretKey), config);
 
                 var obj = await s3Client.GetObjectMetadataAsync(paraBucketName, paraObjectName);
                 if (obj != null && obj.ContentLength > 0)
