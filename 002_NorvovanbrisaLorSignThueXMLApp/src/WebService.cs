@@ -254,7 +254,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     Directory.CreateDirectory(appFolder);
                 }
 
-                string jsonFormatted = Newtonsoft.Json.JsonConvert.SerializeObject(bodyCadas, Newtonsoft.Json.Formatting.Indented);
+                string jsonFormatted = bodyCadas;
                 string log = $"[{DateTime.Now:yyyy-MM-dd HH:mm:ss}] {jsonFormatted}";
 
                 if (File.Exists(logFilePath))
