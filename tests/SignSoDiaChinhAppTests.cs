@@ -113,10 +113,14 @@ namespace Tests
         public void A_cancelled_picker_signs_nothing()
         {
             var form = Open("sdc-6");
-            Ui.Start(() => Ui.Click(form, "btnKySo"), Ui.CancelPicker, Ui.Answer("OK"), Ui.Answer("OK"));
-            Ui.WaitFor(() => !form.Visible);
-            Assert.Contains("Không có Certificate!", Ui.Messages);
+            Ui.Run(() => Ui.Click(form, "btnKySo"), Ui.CancelPicker, Ui.Answer("OK"));
+            Ui.WaitFor(() => Field<Button>(form, "btnKySo").Enabled, "the form stayed locked");
+            Assert.Equal("Không có Certificate!", Ui.Messages.Last());
+            // No success is reported and the form stays open.
+            Assert.DoesNotContain(Ui.Read(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name).ToList()), n => n.Contains("MessageBox"));
+            Assert.True(Ui.Read(() => form.Visible));
             Assert.DoesNotContain(fixture.Server.RecordedBooks, b => (string)b["Idchusdthuadat"] == "sdc-6");
+            Ui.Start(() => form.Close());
         }
 
         [Fact]

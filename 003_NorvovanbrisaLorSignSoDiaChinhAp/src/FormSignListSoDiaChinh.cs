@@ -235,10 +235,15 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                     lblStatus.Text = "Bắt đầu ký số.";
                 }));
                 string UrlStorage = "";
+                bool coLoi = false;
                 // The certificate is chosen once for the whole batch. On cancel it is null, and
-                // SignWithThisCertV2 returns null for every entry, so nothing is signed or
-                // recorded.
+                // the batch stops before anything is signed.
                 X509Certificate2 cert = SelectCert();
+                if (cert == null)
+                {
+                    EnableAllControls(this);
+                    return;
+                }
                 if (_listPhieuChuyen.Count > 0)
                 {
 
@@ -284,7 +289,11 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                                     // The storage path must be set on the entry before
                                     // AddSoDiaChinh, which sends the entry itself.
                                     sdc.Urlsodiachinhdientu = fileSigned.Url;
-                                    await WebService.AddSoDiaChinh(sdc, _bearerToken);
+                                    coLoi |= !await WebService.AddSoDiaChinh(sdc, _bearerToken);
+                                }
+                                else
+                                {
+                                    coLoi = true;
                                 }
                             }
                         }
@@ -296,6 +305,11 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                     }
                 }
                 EnableAllControls(this);
+                if (coLoi)
+                {
+                    MessageBox.Show("Ký số danh sách sổ địa chính không thành công!");
+                    return;
+                }
                 MessageBox.Show("Ký số danh sách sổ địa chính thành công!");
                 // The application closes after a successful batch.
                 Application.Exit();
