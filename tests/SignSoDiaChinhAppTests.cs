@@ -106,6 +106,7 @@ namespace Tests
             Ui.WaitFor(() => Ui.Messages.Last() == "Không lấy được địa chỉ lưu sổ địa chính!");
             Assert.Contains(fixture.Server.RecordedBooks, b => (string)b["Idchusdthuadat"] == "sdc-5");
             Assert.DoesNotContain(fixture.Server.RecordedBooks, b => (string)b["Idchusdthuadat"] == "sdc-4");
+            Assert.True(Ui.Read(() => Field<Button>(form, "btnKySo").Enabled));
             Ui.Start(() => form.Close());
         }
 

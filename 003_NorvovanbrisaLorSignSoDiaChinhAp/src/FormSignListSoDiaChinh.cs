@@ -299,6 +299,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                         }
                         else
                         {
+                            EnableAllControls(this);
                             MessageBox.Show("Không lấy được địa chỉ lưu sổ địa chính!");
                             return;
                         }
