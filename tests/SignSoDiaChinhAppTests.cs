@@ -107,6 +107,14 @@ namespace Tests
             Assert.Contains(fixture.Server.RecordedBooks, b => (string)b["Idchusdthuadat"] == "sdc-5");
             Assert.DoesNotContain(fixture.Server.RecordedBooks, b => (string)b["Idchusdthuadat"] == "sdc-4");
             Assert.True(Ui.Read(() => Field<Button>(form, "btnKySo").Enabled));
+
+            // So does a back end that cannot be reached.
+            string cadas = Norvovan.brisaLor.SignThueXMLApp.WebService.HttpCadasAddressDefault;
+            Norvovan.brisaLor.SignThueXMLApp.WebService.HttpCadasAddressDefault = "http://127.0.0.1:" + TaxAuthorityFixture.FreePort() + "/cadas";
+            try { Ui.Run(() => Ui.Click(form, "btnKySo"), Ui.Answer("OK")); }
+            finally { Norvovan.brisaLor.SignThueXMLApp.WebService.HttpCadasAddressDefault = cadas; }
+            Assert.StartsWith("Có lỗi khi thực hiện ký số", Ui.Messages.Last());
+            Assert.True(Ui.Read(() => Field<Button>(form, "btnKySo").Enabled));
             Ui.Start(() => form.Close());
         }
 

@@ -318,6 +318,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
 
             catch (Exception ex)
             {
+                EnableAllControls(this);
                 MessageBox.Show("Có lỗi khi thực hiện ký số: " + ex.Message);
             }
         }
