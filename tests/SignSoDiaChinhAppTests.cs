@@ -133,7 +133,7 @@ namespace Tests
         }
 
         [Fact]
-        public void The_signature_text_takes_one_or_several_units_and_refuses_a_certificate_without_one()
+        public void The_signature_text_takes_one_unit_or_none()
         {
             var form = Ui.Read(() => new FormSignListSoDiaChinh(" test-token", true, "", 9));
             string source = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
@@ -146,8 +146,8 @@ namespace Tests
             Assert.Equal("CN=Tran Van B, OU=So TNMT, L=Da Nang, C=VN", fields.GetSignatureNames().Single());
 
             var noUnit = TestEnvironment.Certificate("/C=VN/L=Hue/CN=Le Van C");
-            Assert.Null(Ui.Start(() => form.SignWithThisCertV2("sodiachinh/10105", source, noUnit), Ui.Answer("OK")).Result);
-            Assert.StartsWith("Certificate Không hợp lệ; kiểm tra lại!", Ui.Messages.Last());
+            signed = Ui.Start(() => form.SignWithThisCertV2("sodiachinh/10105", source, noUnit)).Result;
+            UtilsSigningTests.AssertPdfSignaturesVerify(fixture.Server.Storage[signed.Url], 1, "Người ký: Le Van C", "Thời gian ký:");
         }
     }
 }

@@ -483,13 +483,12 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                         string timeSign = "Thời gian ký: ";
                         string donviky = "";
                         // One OU gives "Cơ quan: OU, tỉnh L", and several give the first and last
-                        // OU. With no OU, OU[0] throws, and the inner catch reports the
-                        // certificate as invalid and returns null.
+                        // OU. With no OU the line is left out.
                         if (OU.Count == 1)
                         {
                             donviky = "Cơ quan: " + OU[0] + ", tỉnh " + L + "\n";
                         }
-                        else
+                        else if (OU.Count > 1)
                         {
                             donviky = "Cơ quan: " + OU[0] + ", " + OU[OU.Count - 1] + ", tỉnh " + L + "\n";
                         }
