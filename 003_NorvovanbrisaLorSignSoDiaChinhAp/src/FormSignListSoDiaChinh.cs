@@ -380,10 +380,9 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                     string C = "";
 
                     string[] arr = signName.Split(',');
-                    // The loop stops before the last comma-separated part, so the final component
-                    // is never read. A subject ending in ", C=VN" leaves C empty. Only the first
-                    // '=' splits key from value, and spaces are stripped from the key alone.
-                    for (int i = 0; i < arr.Length - 1; i++)
+                    // Only the first '=' splits key from value, and spaces are stripped from the
+                    // key alone.
+                    for (int i = 0; i < arr.Length; i++)
                     {
 
                         int pos = arr[i].IndexOf('=');
