@@ -424,6 +424,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                     // The chain holds only the signing certificate itself, and no issuer
                     // certificates are embedded.
                     Org.BouncyCastle.X509.X509Certificate[] chain = new Org.BouncyCastle.X509.X509Certificate[] { cp.ReadCertificate(cert.RawData) };
+                    System.IO.FileStream signedPdf = null;
                     try
                     {
 
@@ -454,7 +455,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                         {
                             File.Delete(DestPdfFileName);
                         }
-                        System.IO.FileStream signedPdf = new FileStream(DestPdfFileName, FileMode.Create);
+                        signedPdf = new FileStream(DestPdfFileName, FileMode.Create);
 
                         // Append mode keeps the original bytes as an earlier revision and adds the
                         // signature as an increment. A null temp file means the work is done in
@@ -529,7 +530,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                     }
                     catch (Exception ex)
                     {
-
+                        signedPdf?.Dispose();
                         MessageBox.Show("Certificate Không hợp lệ; kiểm tra lại! " + ex.Message);
                         return null;
                     }
