@@ -74,6 +74,7 @@ namespace Tests
             Assert.Equal("2010/03/05", Date.toString(new System.DateTime(2010, 3, 5), LISDateType.LISDateYMD));
             Assert.Equal("29/02/2012", Date.addMonth("31/01/2012", 1));
             Assert.Equal("2010", Date.getYear("05/03/2010"));
+            Assert.Equal("2010", Date.getYear("5/3/2010"));
             Assert.Null(Date.addDay("xx", 1));
         }
     }

@@ -331,9 +331,7 @@ namespace Norvovan.Framework.Utils
 		{
 			if (DateType == LISDateType.LISDateDMY)
 			{
-				// These fixed offsets assume two-digit day and month parts. isDate also accepts
-				// "5/3/2010", for which the slices would be wrong or would throw.
-				if (isDate(Date, LISDateType.LISDateDMY))  return Date.Substring(6,4);
+				if (isDate(Date, LISDateType.LISDateDMY))  return Date.Trim().Split('/', ' ')[2];
 			}
 			if (DateType == LISDateType.LISDateYMD)
 			{
