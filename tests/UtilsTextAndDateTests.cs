@@ -75,6 +75,9 @@ namespace Tests
             Assert.Equal("29/02/2012", Date.addMonth("31/01/2012", 1));
             Assert.Equal("2010", Date.getYear("05/03/2010"));
             Assert.Equal("2010", Date.getYear("5/3/2010"));
+            Assert.Equal("3", Date.getMonth("5/3/2010"));
+            Assert.Equal("5", Date.getDay("2010/3/5", LISDateType.LISDateYMD));
+            Assert.Equal("05", Date.getDay("05/03/2010 10:20"));
             Assert.Null(Date.addDay("xx", 1));
         }
     }

@@ -209,8 +209,7 @@ namespace Norvovan.Framework.Utils
 			int Second = Date.Second;
 			string svDay = "";
 			string svMonth = "";
-			// The day and month are padded to two digits so the text lines up with the fixed
-			// Substring offsets used by getYear, getMonth and getDay.
+			// The day and month are padded to two digits.
 			if (Day<10) svDay = "0" + Day.ToString();
 				else svDay = Day.ToString();
 			if (Month<10) svMonth = "0" + Month.ToString();
@@ -350,11 +349,11 @@ namespace Norvovan.Framework.Utils
 		{
 			if (DateType == LISDateType.LISDateDMY)
 			{
-				if (isDate(Date, LISDateType.LISDateDMY))  return Date.Substring(3,2);
+				if (isDate(Date, LISDateType.LISDateDMY))  return Date.Trim().Split('/', ' ')[1];
 			}
 			if (DateType == LISDateType.LISDateYMD)
 			{
-				if (isDate(Date, LISDateType.LISDateYMD))  return Date.Substring(5,2); 
+				if (isDate(Date, LISDateType.LISDateYMD))  return Date.Trim().Split('/', ' ')[1];
 			}
 			return null;
 		}
@@ -369,11 +368,11 @@ namespace Norvovan.Framework.Utils
 		{
 			if (DateType == LISDateType.LISDateDMY)
 			{
-				if (isDate(Date, LISDateType.LISDateDMY))  return Date.Substring(0,2);
+				if (isDate(Date, LISDateType.LISDateDMY))  return Date.Trim().Split('/', ' ')[0];
 			}
 			if (DateType == LISDateType.LISDateYMD)
 			{
-				if (isDate(Date, LISDateType.LISDateYMD))  return Date.Substring(8,2); 
+				if (isDate(Date, LISDateType.LISDateYMD))  return Date.Trim().Split('/', ' ')[2];
 			}
 			return null;
 		}
