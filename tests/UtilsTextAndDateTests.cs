@@ -79,6 +79,7 @@ namespace Tests
             Assert.Equal("5", Date.getDay("2010/3/5", LISDateType.LISDateYMD));
             Assert.Equal("05", Date.getDay("05/03/2010 10:20"));
             Assert.Null(Date.addDay("xx", 1));
+            Assert.Equal("2 giờ 0 phút 0 giây", Date.TimeGap(new System.DateTime(2010, 1, 31, 23, 0, 0), new System.DateTime(2010, 2, 1, 1, 0, 0)));
         }
     }
 }

@@ -280,11 +280,9 @@ namespace Norvovan.Framework.Utils
 
 		public static string TimeGap(DateTime dtStart, DateTime dtFinish)
 		{
-			// Despite its name, this holds the hour difference. Whole days are added only through
-			// the day-of-month difference, so a span across a month or year boundary is counted
-			// from Day values alone. For example, 31/01 23:00 to 01/02 01:00 gives (1-31)*24 +
-			// (1-23) hours.
-			double FinishSeconds = dtFinish.Hour - dtStart.Hour + (dtFinish.Day - dtStart.Day)*24;
+			// Despite its name, this holds the hour difference, whole days between the two dates
+			// included. For example, 31/01 23:00 to 01/02 01:00 gives 1*24 + (1-23) hours.
+			double FinishSeconds = dtFinish.Hour - dtStart.Hour + (dtFinish.Date - dtStart.Date).Days*24;
 			double FinishMinutes = dtFinish.Minute - dtStart.Minute;
 			double FinishSecond = dtFinish.Second - dtStart.Second;
 			double FinishMillisecond = dtFinish.Millisecond - dtStart.Millisecond;
