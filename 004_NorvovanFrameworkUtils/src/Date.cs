@@ -267,11 +267,9 @@ namespace Norvovan.Framework.Utils
 		}
 		public static string toString(DateTime input, char dateSeperator)
 		{
-			// A day above 3 is written without a leading zero, and days 1 to 3 get two digits.
-			// Likewise, month 1 is "01" and every other month is unpadded, so the output width
-			// varies.
-			string day =input.Day > 3 ? input.Day.ToString() : input.Day.ToString("D2");
-		    string month = input.Month > 1 ? input.Month.ToString() : input.Month.ToString("D2");
+			// The day and month are padded to two digits.
+			string day =input.Day > 9 ? input.Day.ToString() : input.Day.ToString("D2");
+		    string month = input.Month > 9 ? input.Month.ToString() : input.Month.ToString("D2");
 
 			string year = input.Year.ToString("D4");
 
