@@ -172,7 +172,7 @@ namespace Norvovan.Framework.Utils
 				else if (DateType == LISDateType.LISLongDateDMY)
 				{
 					mfi.ShortDatePattern = "dd/MM/yyyy";
-					mfi.LongDatePattern = "dd/MM/yyyy HH24:MI:SS";
+					mfi.LongDatePattern = "dd/MM/yyyy HH:mm:ss";
 				}
 				mdate = System.Convert.ToDateTime(Date, mfi);
 			}
