@@ -50,6 +50,16 @@ namespace Tests
             System.IO.File.WriteAllText(path, "cũ");
             Ui.Run(() => XML.SaveFile(path, new MenuStrip(), "APP", "Ứng dụng", "2"), Ui.Answer("No"));
             Assert.Equal("cũ", System.IO.File.ReadAllText(path));
+
+            // A menu item that cannot be saved fails before the old file is touched.
+            var unnamed = Assert.Throws<System.Exception>(() => Ui.Run(() =>
+            {
+                var menu = new MenuStrip();
+                menu.Items.Add(new ToolStripMenuItem("Không tên"));
+                XML.SaveFile(path, menu, "APP", "Ứng dụng", "2");
+            }));
+            Assert.IsAssignableFrom<System.ArgumentException>(unnamed.InnerException);
+            Assert.Equal("cũ", System.IO.File.ReadAllText(path));
         }
     }
 }

@@ -16,31 +16,6 @@ namespace Norvovan.Framework.Utils
         /// </summary>
         public static void SaveFile(string FileName, System.Windows.Forms.MenuStrip mnuName, string ApplicationCode, string ApplicationName, string Order)
         {
-            if (File.Exists(FileName))
-            {
-                if (System.Windows.Forms.MessageBox.Show("File " + FileName + " đã tồn tại! " + Environment.NewLine + "Bạn thực sự muốn ghi đè file này!",
-                    "Thông báo",
-                    System.Windows.Forms.MessageBoxButtons.YesNo,
-                    System.Windows.Forms.MessageBoxIcon.Question)
-                    == System.Windows.Forms.DialogResult.Yes)
-                {
-                    try
-                    {
-                        // The old file is deleted before the new document is built; if the save
-                        // later fails, the old file is gone.
-                        File.Delete(FileName);
-                    }
-                    catch (Exception e)
-                    {
-                        System.Windows.Forms.MessageBox.Show("Lỗi: " + e.Message, "Thông báo", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                        return;
-                    }
-                }
-                else
-                {
-                    return;
-                }
-            }
             XmlDocument xDoc = new XmlDocument();
             XmlNode mynode = xDoc.CreateNode(XmlNodeType.XmlDeclaration, "", "");
             xDoc.AppendChild(mynode);
@@ -72,6 +47,31 @@ namespace Norvovan.Framework.Utils
             }
             mnuRoot.AppendChild(ParentNode);
             xDoc.AppendChild(mnuRoot);
+            if (File.Exists(FileName))
+            {
+                if (System.Windows.Forms.MessageBox.Show("File " + FileName + " đã tồn tại! " + Environment.NewLine + "Bạn thực sự muốn ghi đè file này!",
+                    "Thông báo",
+                    System.Windows.Forms.MessageBoxButtons.YesNo,
+                    System.Windows.Forms.MessageBoxIcon.Question)
+                    == System.Windows.Forms.DialogResult.Yes)
+                {
+                    try
+                    {
+                        // The old file is deleted once the new document is built; if the save
+                        // then fails, the old file is gone.
+                        File.Delete(FileName);
+                    }
+                    catch (Exception e)
+                    {
+                        System.Windows.Forms.MessageBox.Show("Lỗi: " + e.Message, "Thông báo", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                        return;
+                    }
+                }
+                else
+                {
+                    return;
+                }
+            }
             try
             {
                 xDoc.Save(FileName);
