@@ -127,10 +127,7 @@ namespace Norvovan.Framework.Utils
                 if (sXMLPath.Trim().Equals("")) return bR;
                 FileInfo fi = new FileInfo(sXMLPath);
                 string sXSDPath = fi.FullName;
-                // Replace swaps every occurrence of the extension text, so a folder name
-                // containing the same text is changed too; with no extension, Replace gets an
-                // empty string and throws, so the method returns false.
-                sXSDPath = sXSDPath.Replace(fi.Extension, ".xsd");
+                sXSDPath = Path.ChangeExtension(sXSDPath, ".xsd");
                 if (!Directory.Exists(fi.DirectoryName) )
                 {
                     Directory.CreateDirectory(fi.DirectoryName);
