@@ -153,9 +153,9 @@ namespace Norvovan.Framework.Utils
                 FileInfo fi = new FileInfo(sXMLPath);
                 if (!fi.Exists) return  dtTable;
                  string sXSDPath = fi.FullName;
-                // Same extension swap as in export, so the schema is looked up beside the data
+                // Same extension change as in export, so the schema is looked up beside the data
                 // file; a missing schema throws and the method returns null.
-                sXSDPath = sXSDPath.Replace(fi.Extension , ".xsd");
+                sXSDPath = Path.ChangeExtension(sXSDPath, ".xsd");
                 dtTable = new DataTable();
                 // The schema is read first so column types come from the .xsd file, not from what
                 // ReadXml would infer from the data.
