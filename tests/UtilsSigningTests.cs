@@ -124,9 +124,9 @@ namespace Tests
         public void Cancelled_picker_or_missing_nodes_sign_nothing()
         {
             Assert.Null(Ui.Run(() => DigitalSign.SignBodyContent(Encoding.UTF8.GetBytes(Slip)), Ui.CancelPicker));
-            Assert.Equal("Không tìm thấy thông tin chữ ký nào được cài đặt", Ui.Run(() => DigitalSign.SignBodyContent(Slip), Ui.CancelPicker));
+            Assert.Null(Ui.Run(() => DigitalSign.SignBodyContent(Slip), Ui.CancelPicker));
             Assert.Null(DigitalSign.SignBodyContent(Encoding.UTF8.GetBytes("<DATA><HEADER/></DATA>")));
-            Assert.Equal("Dữ liệu cần ký số không hợp lệ", DigitalSign.SignBodyContent(""));
+            Assert.Null(DigitalSign.SignBodyContent(""));
         }
 
         [Fact]

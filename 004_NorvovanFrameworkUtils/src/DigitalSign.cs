@@ -180,7 +180,8 @@ namespace Norvovan.Framework.Utils
             }
             catch (Exception ex)
             {
-                return ex.Message;
+                System.Console.WriteLine(ex);
+                return null;
             }
 
         }

@@ -127,9 +127,9 @@ namespace Norvovan.brisaLor.SignThueXMLApp.Controls
         internal static async Task<string> KySoPhieuChuyen(string token, string id, string idChuSdThuaDat, int isCadas, bool kySoFile, OutputLpmData phieuChuyen, string thuMucTam)
         {
             string xmlKySo = DigitalSign.SignBodyContent(phieuChuyen.noiDungPhieuChuyen);
-            if (string.IsNullOrEmpty(xmlKySo) || !xmlKySo.StartsWith("<"))
+            if (string.IsNullOrEmpty(xmlKySo))
             {
-                return "Ký số phiếu chuyển không thành công: " + xmlKySo;
+                return "Ký số phiếu chuyển không thành công!";
             }
             var signedDoc = new XmlDocument();
             signedDoc.LoadXml(xmlKySo);
