@@ -18,6 +18,7 @@ namespace Tests
             Assert.Equal(name, Text.TCVNToUnicode(tcvn3));
             Assert.Equal(name, Text.CADDBToUnicode(Text.UnicodeToCADDB(name)));
             Assert.Equal("Nguyen Thi Huong", Text.ClearHornUnicode(name));
+            Assert.Equal("Nguyen Thi Huong", Text.UnicodeToTCVN3ByMethod(name, 5));
         }
 
         [Fact]

@@ -345,7 +345,7 @@ namespace Norvovan.Framework.Utils
 				if (Method == 4) Flag = Flag + " " + strDestination.ToLower();
                 if (Method == 5)
                 {
-                    strDestination = ClearHornTCVN(arrStr1[i]);
+                    strDestination = ClearHornUnicode(arrStr1[i]);
                     Flag = Flag + " " + strDestination;
                 }
 			}
