@@ -19,6 +19,7 @@ namespace Tests
             Assert.Equal(name, Text.CADDBToUnicode(Text.UnicodeToCADDB(name)));
             Assert.Equal("Nguyen Thi Huong", Text.ClearHornUnicode(name));
             Assert.Equal("Nguyen Thi Huong", Text.UnicodeToTCVN3ByMethod(name, 5));
+            Assert.Equal(name, Text.UnicodeToUnicodeSimple("Nguy\u00ea\u0303n Thi\u0323 H\u01b0\u01a1\u0300ng"));
         }
 
         [Fact]
