@@ -33,6 +33,18 @@ namespace Tests
         }
 
         [Fact]
+        public void Numbers_take_the_given_decimal_symbol_under_any_culture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("vi-VN");
+                Assert.Equal("1,50", Text.DinhDangSoIn(1.5, 2, ','));
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void Names_split_and_texts_trim()
         {
             string last = null, first = null;

@@ -870,7 +870,7 @@ namespace Norvovan.Framework.Utils
                 value = Math.Round(Convert.ToDecimal(floatIn),Convert.ToInt16(numberOfDigitAfterDecimal));
                 string decimalsymbol = decimalSymbol.ToString();
              
-                LocDau = Convert.ToString(value).LastIndexOf(".");
+                LocDau = Convert.ToString(value).LastIndexOf(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
                 if (LocDau == -1)
                 {
                     if (Convert.ToInt16(numberOfDigitAfterDecimal) == 0)
