@@ -110,6 +110,7 @@ namespace Norvovan.Framework.Utils
                 c = Convert.ToChar(" ");
                 int TotalSpace = Length - Source.Length;
                 int LetterSpace = Source.Length - 1;
+                if (LetterSpace == 0) return Source.PadRight(Length, c);
                 int Div = TotalSpace%LetterSpace;
                 int Space = (TotalSpace - Div)/LetterSpace;
 
