@@ -807,6 +807,10 @@ namespace Norvovan.Framework.Utils
                         string contentFrontTagForeach = contentWithRazor.Substring(0, indexOfTagForeach);
 
                         int indexEndTagForeach = contentWithRazor.IndexOf("}", indexOfTagForeach);
+                        if (indexEndTagForeach < 0)
+                        {
+                            break;
+                        }
                         string contentEndTagForeach = contentWithRazor.Substring(indexEndTagForeach + 1);
 
                         string contentForeach = contentWithRazor.Substring(indexOfTagForeach, indexEndTagForeach - indexOfTagForeach + 1);
