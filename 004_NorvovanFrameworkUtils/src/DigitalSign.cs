@@ -271,7 +271,7 @@ namespace Norvovan.Framework.Utils
                 sigArea.EnableBorderSide(Rectangle.BOTTOM_BORDER);
                 sigArea.EnableBorderSide(Rectangle.RIGHT_BORDER);
                 sigArea.EnableBorderSide(Rectangle.TOP_BORDER);
-                sigArea.Border = Rectangle.TOP_BORDER;
+                sigArea.Border = Rectangle.BOX;
                 sigArea.BorderColor = iTextSharp.text.BaseColor.Red;
 
                 signatureAppearance.SetVisibleSignature(sigArea, 1, "Signature");
