@@ -468,6 +468,7 @@ namespace Norvovan.Framework.Utils
             signatureAppearance.SetVisibleSignature(sigArea, 1, subject);
             signatureAppearance.Render = iTextSharp.text.pdf.PdfSignatureAppearance.SignatureRender.Description;
             iTextSharp.text.pdf.security.MakeSignature.SignDetached(signatureAppearance, pk, chain, null, null, null, 0, CryptoStandard.Cms);
+            reader.Close();
             successCallBack.Invoke();
         }
     }
