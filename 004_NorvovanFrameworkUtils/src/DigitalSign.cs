@@ -126,7 +126,7 @@ namespace Norvovan.Framework.Utils
                     {
                         foreach (var itz in arr)
                         {
-                            if (itz != "")
+                            if (itz.Contains("="))
                             {
                                 var its = itz.Split('=');
                                 var keyz = its[0];
