@@ -9,7 +9,6 @@ using System.Security.Cryptography.Xml;
 using System.Security.Cryptography.X509Certificates;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.security;
-using DN = Org.BouncyCastle.Asn1.X509.X509Name;
 using System.Collections.Generic;
 using Org.BouncyCastle.X509;
 using Org.BouncyCastle.Pkcs;
@@ -124,16 +123,16 @@ namespace Norvovan.Framework.Utils
                     var arr = cert.SubjectName.Name.Split(',');
                     if (arr.Length > 0)
                     {
-                        foreach (var itz in arr)
+                        foreach (var part in arr)
                         {
-                            if (itz.Contains("="))
+                            if (part.Contains("="))
                             {
-                                var its = itz.Split('=');
-                                var keyz = its[0];
-                                var vaz = its[1];
-                                if (keyz.Contains("CN"))
+                                var keyValue = part.Split('=');
+                                var key = keyValue[0];
+                                var value = keyValue[1];
+                                if (key.Contains("CN"))
                                 {
-                                    nodeNguoiDuyet.InnerText = vaz;
+                                    nodeNguoiDuyet.InnerText = value;
                                     break;
                                 }
                             }
@@ -253,11 +252,11 @@ namespace Norvovan.Framework.Utils
                 MemoryStream baos = new MemoryStream();
                 PdfStamper stamper = iTextSharp.text.pdf.PdfStamper.CreateSignature(reader, baos, '\0');
                 BaseFont baseFont = BaseFont.CreateFont(@"c:/windows/fonts/times.ttf", "Identity-H", true);
-                iTextSharp.text.Font layoutFont2 = new iTextSharp.text.Font(baseFont, 7);
-                layoutFont2.Color = iTextSharp.text.BaseColor.Red;
+                iTextSharp.text.Font layoutFont = new iTextSharp.text.Font(baseFont, 7);
+                layoutFont.Color = iTextSharp.text.BaseColor.Red;
                 PdfSignatureAppearance signatureAppearance = stamper.SignatureAppearance;
                 signatureAppearance.Acro6Layers = true;
-                signatureAppearance.Layer2Font = layoutFont2;
+                signatureAppearance.Layer2Font = layoutFont;
                 signatureAppearance.SignDate = DateTime.Now;
                 signatureAppearance.Reason = "TDTT TNMT-DVM";
                 signatureAppearance.Location = "Đơn vị mẫu";
@@ -331,9 +330,9 @@ namespace Norvovan.Framework.Utils
                 signatureAppearance.Location = location;
 
                 var baseFont = BaseFont.CreateFont(@"c:/windows/fonts/times.ttf", "Identity-H", true);
-                iTextSharp.text.Font layoutFont2 = new iTextSharp.text.Font(baseFont, 7);
-                layoutFont2.Color = iTextSharp.text.BaseColor.Red;
-                signatureAppearance.Layer2Font = layoutFont2;
+                iTextSharp.text.Font layoutFont = new iTextSharp.text.Font(baseFont, 7);
+                layoutFont.Color = iTextSharp.text.BaseColor.Red;
+                signatureAppearance.Layer2Font = layoutFont;
 
                 StringBuilder sb = new StringBuilder("");
                 sb.AppendLine("-Ký bởi: {0}");
@@ -341,9 +340,9 @@ namespace Norvovan.Framework.Utils
                 sb.AppendLine("-Lý do: {2}");
                 sb.AppendLine("-Địa chỉ: {3}");
 
-                var rebom = new X509CertificateParser().ReadCertificate(cert.GetRawCertData());
+                var parsedCert = new X509CertificateParser().ReadCertificate(cert.GetRawCertData());
 
-                string name = GetCN(rebom);
+                string name = GetCN(parsedCert);
                 string ngay = signatureAppearance.SignDate.ToString("dd/MM/yyyy HH:mm:ss") + "(" + TimeZone.CurrentTimeZone.StandardName + ")";
 
                 signatureAppearance.Layer2Text = string.Format(sb.ToString(), name, ngay, reason, location);
@@ -354,10 +353,10 @@ namespace Norvovan.Framework.Utils
                 int w = 190;
                 int cols = 4;
 
-                var t1 = (int)Math.Floor((decimal)((empty_signature_fields_count - 1) / cols)); ;
+                var row = (empty_signature_fields_count - 1) / cols;
                 x = (empty_signature_fields_count - 1) * 5 + (empty_signature_fields_count - 1) * w;
-                x = x - ((t1) * 5 * cols + t1 * w * cols) + 18;
-                y = t1 == 0 ? 0 : ((t1 * h) + t1 * 5);
+                x = x - (row * 5 * cols + row * w * cols) + 18;
+                y = row == 0 ? 0 : ((row * h) + row * 5);
                 h = y + h;
 
                 iTextSharp.text.Rectangle sigArea = new iTextSharp.text.Rectangle(x, y, x + w, h);
@@ -365,7 +364,7 @@ namespace Norvovan.Framework.Utils
                 sigArea.EnableBorderSide(Rectangle.BOTTOM_BORDER);
                 sigArea.EnableBorderSide(Rectangle.RIGHT_BORDER);
                 sigArea.EnableBorderSide(Rectangle.TOP_BORDER);
-                sigArea.Border = 15;
+                sigArea.Border = Rectangle.BOX;
                 sigArea.BorderColor = iTextSharp.text.BaseColor.Red;
                 signatureAppearance.SetVisibleSignature(sigArea, dynamicSignature, "Signature " + (empty_signature_fields_count -1).ToString());
                 stamper.SetFullCompression();
