@@ -185,14 +185,14 @@ namespace Norvovan.Framework.Utils
 		}
 		public static string toString(DateTime Date)
 		{
-			return toString(Date,Norvovan.Framework.Utils.Date.DateFormat);
+			return toString(Date,DateFormat);
 		}
         public static string toStringByServer(string mDate)
         {
 
             try
             {
-                return Date.toString(DateTime.Parse(mDate), Norvovan.Framework.Utils.Date.DateFormat);
+                return Date.toString(DateTime.Parse(mDate), DateFormat);
             }
             catch
             {
@@ -278,25 +278,25 @@ namespace Norvovan.Framework.Utils
 
 		public static string TimeGap(DateTime dtStart, DateTime dtFinish)
 		{
-			// Despite its name, this holds the hour difference, whole days between the two dates
-			// included. For example, 31/01 23:00 to 01/02 01:00 gives 1*24 + (1-23) hours.
-			double FinishSeconds = dtFinish.Hour - dtStart.Hour + (dtFinish.Date - dtStart.Date).Days*24;
+			// The hour difference, whole days between the two dates included. For example,
+			// 31/01 23:00 to 01/02 01:00 gives 1*24 + (1-23) hours.
+			double FinishHours = dtFinish.Hour - dtStart.Hour + (dtFinish.Date - dtStart.Date).Days*24;
 			double FinishMinutes = dtFinish.Minute - dtStart.Minute;
 			double FinishSecond = dtFinish.Second - dtStart.Second;
 			double FinishMillisecond = dtFinish.Millisecond - dtStart.Millisecond;
 			// The total in seconds is built from each field's signed difference, so negative parts
 			// from borrowing are absorbed here. For example, 10:59:50 to 11:00:10 gives 1*3600 -
 			// 59*60 + 20 = 20 s.
-			double TotalSeconds = FinishMillisecond / 1000 + FinishSecond + FinishMinutes * 60 + FinishSeconds * 60 * 60;
+			double TotalSeconds = FinishMillisecond / 1000 + FinishSecond + FinishMinutes * 60 + FinishHours * 60 * 60;
 
-			FinishSeconds = System.Math.Floor(TotalSeconds / 3600);
-			FinishMinutes = System.Math.Floor( (TotalSeconds - FinishSeconds * 3600) / 60);
+			FinishHours = System.Math.Floor(TotalSeconds / 3600);
+			FinishMinutes = System.Math.Floor( (TotalSeconds - FinishHours * 3600) / 60);
 			// Seconds keep two decimals, so 3725.456 s gives "1 giờ 2 phút 5.46 giây".
-			FinishSecond = System.Math.Round(TotalSeconds - FinishSeconds * 3600 - FinishMinutes * 60, 2);
+			FinishSecond = System.Math.Round(TotalSeconds - FinishHours * 3600 - FinishMinutes * 60, 2);
 			string Result;
 			// Leading zero units are dropped: hours appear only when at least one hour has passed,
 			// and minutes only when at least one minute has.
-			if (FinishSeconds >= 1) Result = FinishSeconds.ToString() + " giờ " + FinishMinutes.ToString() + " phút " + FinishSecond.ToString() + " giây";
+			if (FinishHours >= 1) Result = FinishHours.ToString() + " giờ " + FinishMinutes.ToString() + " phút " + FinishSecond.ToString() + " giây";
 			else 
 				if (FinishMinutes >= 1) Result = FinishMinutes.ToString() + " phút " + FinishSecond.ToString() + " giây";
 				else Result = FinishSecond.ToString() + " giây";
@@ -306,20 +306,20 @@ namespace Norvovan.Framework.Utils
 		public static string getCurrentDate()
 		{
 			DateTime Date = DateTime.Now;
-			return toString(Date, Norvovan.Framework.Utils.Date.DateFormat);
+			return toString(Date, DateFormat);
 		}
 		public static string getMonthDate()
 		{
 			DateTime Date = DateTime.Now;
-			return toString(Date, Norvovan.Framework.Utils.Date.DateFormat, true);
+			return toString(Date, DateFormat, true);
 		}
 
 		public static string getYear(string Date)
 		{
 			// The one-argument getters and adders return null when the default format is neither
 			// DMY nor YMD.
-			if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateDMY) return getYear(Date, LISDateType.LISDateDMY);
-			else if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateYMD) return getYear(Date, LISDateType.LISDateYMD);
+			if (DateFormat == LISDateType.LISDateDMY) return getYear(Date, LISDateType.LISDateDMY);
+			else if (DateFormat == LISDateType.LISDateYMD) return getYear(Date, LISDateType.LISDateYMD);
 			else return null;
 		}
 		public static string getYear(string Date, LISDateType DateType)
@@ -337,8 +337,8 @@ namespace Norvovan.Framework.Utils
 
 		public static string getMonth(string Date)
 		{
-			if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateDMY) return getMonth(Date, LISDateType.LISDateDMY);
-			else if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateYMD) return getMonth(Date, LISDateType.LISDateYMD);
+			if (DateFormat == LISDateType.LISDateDMY) return getMonth(Date, LISDateType.LISDateDMY);
+			else if (DateFormat == LISDateType.LISDateYMD) return getMonth(Date, LISDateType.LISDateYMD);
 			else return null;
 		}
 		public static string getMonth(string Date, LISDateType DateType)
@@ -356,8 +356,8 @@ namespace Norvovan.Framework.Utils
 
 		public static string getDay(string Date)
 		{
-			if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateDMY) return getDay(Date, LISDateType.LISDateDMY);
-			else if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateYMD) return getDay(Date, LISDateType.LISDateYMD);
+			if (DateFormat == LISDateType.LISDateDMY) return getDay(Date, LISDateType.LISDateDMY);
+			else if (DateFormat == LISDateType.LISDateYMD) return getDay(Date, LISDateType.LISDateYMD);
 			else return null;
 		}
 		public static string getDay(string Date, LISDateType DateType)
@@ -375,8 +375,8 @@ namespace Norvovan.Framework.Utils
 
 		public static string addYear(string Date, int Value)
 		{
-			if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateDMY) return addYear(Date, Value, LISDateType.LISDateDMY);
-			else if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateYMD) return addYear(Date, Value, LISDateType.LISDateYMD);
+			if (DateFormat == LISDateType.LISDateDMY) return addYear(Date, Value, LISDateType.LISDateDMY);
+			else if (DateFormat == LISDateType.LISDateYMD) return addYear(Date, Value, LISDateType.LISDateYMD);
 			else return null;
 		}
 		public static string addYear(string Date, int Value, LISDateType DateType)
@@ -405,8 +405,8 @@ namespace Norvovan.Framework.Utils
 
 		public static string addMonth(string Date, int Value)
 		{
-			if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateDMY) return addMonth(Date, Value, LISDateType.LISDateDMY);
-			else if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateYMD) return addMonth(Date, Value, LISDateType.LISDateYMD);
+			if (DateFormat == LISDateType.LISDateDMY) return addMonth(Date, Value, LISDateType.LISDateDMY);
+			else if (DateFormat == LISDateType.LISDateYMD) return addMonth(Date, Value, LISDateType.LISDateYMD);
 			else return null;
 		}
 		public static string addMonth(string Date, int Value, LISDateType DateType)
@@ -435,8 +435,8 @@ namespace Norvovan.Framework.Utils
 
 		public static string addDay(string Date, int Value)
 		{
-			if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateDMY) return addDay(Date, Value, LISDateType.LISDateDMY);
-			else if (Norvovan.Framework.Utils.Date.DateFormat == LISDateType.LISDateYMD) return addDay(Date, Value, LISDateType.LISDateYMD);
+			if (DateFormat == LISDateType.LISDateDMY) return addDay(Date, Value, LISDateType.LISDateDMY);
+			else if (DateFormat == LISDateType.LISDateYMD) return addDay(Date, Value, LISDateType.LISDateYMD);
 			else return null;
 		}
 		public static string addDay(string Date, int Value, LISDateType DateType)
