@@ -78,24 +78,24 @@ namespace Norvovan.Framework.Utils
         
         #region Phương thức align chuỗi thêm các ký tự xác định
 
-        public static string Align(string Source, Norvovan.Framework.Utils.LISAlignType Align, int Length)
+        public static string Align(string Source, LISAlignType Align, int Length)
         {
             char c;
             Source = Source.Trim();
             if (Source.Length >= Length) return Source;
-            if (Align == Norvovan.Framework.Utils.LISAlignType.LISLeft)
+            if (Align == LISAlignType.LISLeft)
             {
                 c = Convert.ToChar(" ");
                 return Source.PadRight(Length, c);
             }
             
-            if (Align == Norvovan.Framework.Utils.LISAlignType.LISRight)
+            if (Align == LISAlignType.LISRight)
             {
                 c = Convert.ToChar(" ");
                 return Source.PadLeft(Length, c);
             }
             
-            if (Align == Norvovan.Framework.Utils.LISAlignType.LISCenter)
+            if (Align == LISAlignType.LISCenter)
             {
                 int Position;
                 string Temp;
@@ -105,7 +105,7 @@ namespace Norvovan.Framework.Utils
                 return Temp.PadRight(Length, c);
             }
             
-            if (Align == Norvovan.Framework.Utils.LISAlignType.LISJustify)
+            if (Align == LISAlignType.LISJustify)
             {
                 c = Convert.ToChar(" ");
                 int TotalSpace = Length - Source.Length;
@@ -274,109 +274,109 @@ namespace Norvovan.Framework.Utils
 
         public static string TCVN3ToUnicodeByMethod(string strSource, int Method)
 		{
-			string Flag = "";
-			string[] arrStr1 =strSource.Split(' ');
-			for (int i = 0; i < arrStr1.Length ; i++)
+			string Result = "";
+			string[] arrStr =strSource.Split(' ');
+			for (int i = 0; i < arrStr.Length ; i++)
 			{
 				string strDestination;
-                strDestination = TCVNToUnicode(arrStr1[i]);
+                strDestination = TCVNToUnicode(arrStr[i]);
 
                 if (strDestination.Length == 0)
 				{					
 					continue;
 				}				
 
-				if (Method == 0) Flag = Flag + " " + strDestination;
-				if (Method == 1) Flag = Flag + " " + strDestination.ToUpper();
-				if (Method == 2) Flag = Flag + " " + strDestination.ToLower();
-				if (Method == 3) Flag = Flag + " " + strDestination.Substring(0,1).ToUpper()+strDestination.Substring(1).ToLower();
-				if (Method == 4) Flag = Flag + " " + strDestination.ToLower();
+				if (Method == 0) Result = Result + " " + strDestination;
+				if (Method == 1) Result = Result + " " + strDestination.ToUpper();
+				if (Method == 2) Result = Result + " " + strDestination.ToLower();
+				if (Method == 3) Result = Result + " " + strDestination.Substring(0,1).ToUpper()+strDestination.Substring(1).ToLower();
+				if (Method == 4) Result = Result + " " + strDestination.ToLower();
                 if (Method == 5) 
                 {
-                    strDestination = ClearHornTCVN(arrStr1[i]);
-                    Flag = Flag + " " + strDestination;
+                    strDestination = ClearHornTCVN(arrStr[i]);
+                    Result = Result + " " + strDestination;
                 }
 			}
 
-			Flag = Flag.Trim();
+			Result = Result.Trim();
 
-			if (Method == 4 && !Flag.Equals(""))
+			if (Method == 4 && !Result.Equals(""))
 			{
-				arrStr1 =Flag.Split('.');
+				arrStr =Result.Split('.');
 
-				string Chzingsau ="";
+				string ChuoiSau ="";
 
-				for (int i = 0; i < arrStr1.Length; i++)
+				for (int i = 0; i < arrStr.Length; i++)
 				{
-					string Temp = arrStr1[i].Trim();
+					string Temp = arrStr[i].Trim();
 
 					if (!Temp.Equals(""))
-						Chzingsau = Chzingsau + " " + Temp.Substring(0,1).ToUpper()+Temp.Substring(1).ToLower()+".";
+						ChuoiSau = ChuoiSau + " " + Temp.Substring(0,1).ToUpper()+Temp.Substring(1).ToLower()+".";
 
 				}
   
-				string PhayCuoi = Flag.Substring(Flag.Length - 1);
+				string PhayCuoi = Result.Substring(Result.Length - 1);
 
 				if (PhayCuoi != ".")
-					Flag = Chzingsau.Substring(0,Chzingsau.Length-1).Trim();
+					Result = ChuoiSau.Substring(0,ChuoiSau.Length-1).Trim();
 				else
-					Flag = Chzingsau.Trim();
+					Result = ChuoiSau.Trim();
 
 			}
-			return Flag;
+			return Result;
 		}
 
 		public static string UnicodeToTCVN3ByMethod(string strSource, int Method)
 		{
-			string Flag = "";
-			string[] arrStr1 =strSource.Split(' ');
-			for (int i = 0; i < arrStr1.Length ; i++)
+			string Result = "";
+			string[] arrStr =strSource.Split(' ');
+			for (int i = 0; i < arrStr.Length ; i++)
 			{
 				string strDestination;
-				strDestination = UnicodeToTCVN(arrStr1[i]);				
+				strDestination = UnicodeToTCVN(arrStr[i]);				
 
 				if (strDestination.Length == 0)
 				{					
 					continue;
 				}				
 
-				if (Method == 0) Flag = Flag + " " + strDestination;
-				if (Method == 1) Flag = Flag + " " + strDestination.ToUpper();
-				if (Method == 2) Flag = Flag + " " + strDestination.ToLower();
-				if (Method == 3) Flag = Flag + " " + strDestination.Substring(0,1).ToUpper()+strDestination.Substring(1).ToLower();
-				if (Method == 4) Flag = Flag + " " + strDestination.ToLower();
+				if (Method == 0) Result = Result + " " + strDestination;
+				if (Method == 1) Result = Result + " " + strDestination.ToUpper();
+				if (Method == 2) Result = Result + " " + strDestination.ToLower();
+				if (Method == 3) Result = Result + " " + strDestination.Substring(0,1).ToUpper()+strDestination.Substring(1).ToLower();
+				if (Method == 4) Result = Result + " " + strDestination.ToLower();
                 if (Method == 5)
                 {
-                    strDestination = ClearHornUnicode(arrStr1[i]);
-                    Flag = Flag + " " + strDestination;
+                    strDestination = ClearHornUnicode(arrStr[i]);
+                    Result = Result + " " + strDestination;
                 }
 			}
 
-			Flag = Flag.Trim();
+			Result = Result.Trim();
 
-			if (Method == 4 && !Flag.Equals(""))
+			if (Method == 4 && !Result.Equals(""))
 			{
-				arrStr1 =Flag.Split('.');
+				arrStr =Result.Split('.');
 
-				string Chzingsau ="";
+				string ChuoiSau ="";
 
-				for (int i = 0; i < arrStr1.Length; i++)
+				for (int i = 0; i < arrStr.Length; i++)
 				{
-					string Temp = arrStr1[i].Trim();
+					string Temp = arrStr[i].Trim();
 					if (!Temp.Equals(""))
-						Chzingsau = Chzingsau + " " + Temp.Substring(0,1).ToUpper()+Temp.Substring(1).ToLower()+".";
+						ChuoiSau = ChuoiSau + " " + Temp.Substring(0,1).ToUpper()+Temp.Substring(1).ToLower()+".";
 
 				}
   
-				string PhayCuoi = Flag.Substring(Flag.Length - 1);
+				string PhayCuoi = Result.Substring(Result.Length - 1);
 
 				if (PhayCuoi != ".")
-					Flag = Chzingsau.Substring(0,Chzingsau.Length-1).Trim();
+					Result = ChuoiSau.Substring(0,ChuoiSau.Length-1).Trim();
 				else
-					Flag = Chzingsau.Trim();
+					Result = ChuoiSau.Trim();
 
 			}
-			return Flag;
+			return Result;
 		}
 
         public static string TCVNToUnicode(string Source)
@@ -835,13 +835,13 @@ namespace Norvovan.Framework.Utils
 
                         foreach (DataRow row in table.Rows)
                         {
-                            string forachItemValueResult = foreachItemContent;
+                            string foreachItemValueResult = foreachItemContent;
                             foreach (var kvp in sortedColumnNameLengths)
                             {
-                                forachItemValueResult = forachItemValueResult.Replace("@" + table.Columns[kvp.Key].ColumnName, row[table.Columns[kvp.Key].ColumnName].ToString());
+                                foreachItemValueResult = foreachItemValueResult.Replace("@" + table.Columns[kvp.Key].ColumnName, row[table.Columns[kvp.Key].ColumnName].ToString());
                             }
 
-                            foreachItemContentResult.Append(forachItemValueResult);
+                            foreachItemContentResult.Append(foreachItemValueResult);
                         }
 
                         StringBuilder sp = new StringBuilder();
