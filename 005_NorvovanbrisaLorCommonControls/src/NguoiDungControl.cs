@@ -80,9 +80,9 @@ namespace Norvovan.brisaLor.Common.Controls
         public List<ProfileNguoiDungViewModel> GetNguoiDungByPhongBanId(string maPhong)
         {
             var results = new List<ProfileNguoiDungViewModel>();
-            var deo = new NguoiDungEntity();
+            var entity = new NguoiDungEntity();
             var filter = new SQLFilter(new SQLWhereClause(NguoiDungFields.MaPhongBan, maPhong));
-            var dt = deo.SelectByFilter(filter);
+            var dt = entity.SelectByFilter(filter);
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (var i = 0; i < dt.Rows.Count; i++)
@@ -157,9 +157,9 @@ namespace Norvovan.brisaLor.Common.Controls
         /// </summary>
         public ProfileNguoiDungViewModel GetProfileNguoiDungByTenDangNhap(string tenDangNhap)
         {
-            var deo = new NguoiDungEntity();
+            var entity = new NguoiDungEntity();
             var filter = new SQLFilter(new SQLWhereClause(NguoiDungFields.TenDangNhap, tenDangNhap));
-            var dt = deo.SelectByFilter(filter, "TenDangNhap,TenDayDu,MaPhongBan,MaChucVu", string.Empty, 1);
+            var dt = entity.SelectByFilter(filter, "TenDangNhap,TenDayDu,MaPhongBan,MaChucVu", string.Empty, 1);
             if (dt != null && dt.Rows.Count > 0)
             {
                 var row = dt.Rows[0];
@@ -224,12 +224,12 @@ namespace Norvovan.brisaLor.Common.Controls
            NguoiDungFields.MaChucVu, "Ma"));
             relation.Add(new SQLRelation(NguoiDungFields.TableName, SQLJoinType.Left, PhongBanFields.TableName,
            NguoiDungFields.MaPhongBan, PhongBanFields.Ma));
-            var deo = new NguoiDungEntity();
-            deo.CommandSelect.Relations = relation;
-            deo.CommandSelect.ColumnNames =
+            var entity = new NguoiDungEntity();
+            entity.CommandSelect.Relations = relation;
+            entity.CommandSelect.ColumnNames =
            @"NguoiDung.TenDangNhap,NguoiDung.TenDayDu as 'HoVaTen',
             ChucVu.Ten as 'TenChucVu',PhongBan.Ten as 'TenDonVi' ";
-            var dt = deo.SelectByCommand();
+            var dt = entity.SelectByCommand();
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (var i = 0; i < dt.Rows.Count; i++)
@@ -296,7 +296,7 @@ namespace Norvovan.brisaLor.Common.Controls
                 result.Message = "Tên đăng nhập không chính xác";
                 return result;
             }
-            var oldHash = Norvovan.Framework.DataAccess.CryptorEngine.Encrypt(oldPassword, true);
+            var oldHash = CryptorEngine.Encrypt(oldPassword, true);
             if (oldHash != entity.MatKhau)
             {
                 result.Message = "Mật khẩu cũ không chính xác";
@@ -304,10 +304,10 @@ namespace Norvovan.brisaLor.Common.Controls
             }
             try
             {
-                var newHash = Norvovan.Framework.DataAccess.CryptorEngine.Encrypt(newPassword, true);
+                var newHash = CryptorEngine.Encrypt(newPassword, true);
                 entity.MatKhau = newHash;
                 var effectRows = entity.Update();
-                result.Status = effectRows > 0 ? true : false;
+                result.Status = effectRows > 0;
             }
             catch (Exception ex)
             {
@@ -329,10 +329,10 @@ namespace Norvovan.brisaLor.Common.Controls
             }
             try
             {
-                var newHash = Norvovan.Framework.DataAccess.CryptorEngine.Encrypt(input.NewPassword, true);
+                var newHash = CryptorEngine.Encrypt(input.NewPassword, true);
                 entity.MatKhau = newHash;
                 int effectRows = entity.Update();
-                result.Status = effectRows > 0 ? true : false;
+                result.Status = effectRows > 0;
             }
             catch (Exception ex)
             {
@@ -345,7 +345,7 @@ namespace Norvovan.brisaLor.Common.Controls
         public UpdateDeleteResultViewModel PasswordSignIn(string tenDangNhap, string matKhau)
         {
             var result = new UpdateDeleteResultViewModel();
-            var mkEncrypt = Norvovan.Framework.DataAccess.CryptorEngine.Encrypt(matKhau, true);
+            var mkEncrypt = CryptorEngine.Encrypt(matKhau, true);
             var query = "Select top(1) TenDangNhap from NguoiDung where TenDangNhap =N'" + EscapeSql(tenDangNhap) + "' And MatKhau = '" + EscapeSql(mkEncrypt) + "'";
             var dt = Context.Database.GetDataTable(query);
             if (dt.Rows.Count > 0)
@@ -394,9 +394,9 @@ namespace Norvovan.brisaLor.Common.Controls
         public string GetUserName(string tenDangNhap)
         {
             var ten = "";
-            var deo = new NguoiDungEntity();
+            var entity = new NguoiDungEntity();
             var filter = new SQLFilter(new SQLWhereClause(NguoiDungFields.TenDangNhap, tenDangNhap));
-            var dt = deo.SelectByFilter(filter, NguoiDungFields.TenDayDu);
+            var dt = entity.SelectByFilter(filter, NguoiDungFields.TenDayDu);
             if (dt != null && dt.Rows.Count > 0)
             {
                 var row = dt.Rows[0];
@@ -409,8 +409,7 @@ namespace Norvovan.brisaLor.Common.Controls
         {
             var results = new List<LoaiNguoiDungViewModel>();
             var sql = @"SELECT Ma,Ten,MoTa FROM NhomNguoiDung";
-            DataTable dt = new DataTable();
-            dt = Context.Database.GetDataTable(sql);
+            DataTable dt = Context.Database.GetDataTable(sql);
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (var i = 0; i < dt.Rows.Count; i++)
@@ -432,8 +431,7 @@ namespace Norvovan.brisaLor.Common.Controls
         {
             var results = new List<LoaiNguoiDungViewModel>();
             var sql = String.Format("select NhomNguoiDung.Ma,NhomNguoiDung.Ten,NhomNguoiDung.MoTa,NguoiDung_Nhom.LaTruongNhom from NguoiDung_Nhom left join NhomNguoiDung on NguoiDung_Nhom.MaNhom = NhomNguoiDung.Ma WHERE NguoiDung_Nhom.TenDangNhap = N'{0}' ", EscapeSql(nguoiDungId));
-            DataTable dt = new DataTable();
-            dt = Context.Database.GetDataTable(sql);
+            DataTable dt = Context.Database.GetDataTable(sql);
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (var i = 0; i < dt.Rows.Count; i++)
@@ -474,20 +472,19 @@ namespace Norvovan.brisaLor.Common.Controls
         {
             var results = new List<QuyenViewModel>();
             var query = String.Format("SELECT * FROM Quyen WHERE Ma LIKE 'WF%' ORDER BY Ten");
-            DataTable dt = new DataTable();
-            dt = Context.Database.GetDataTable(query);
+            DataTable dt = Context.Database.GetDataTable(query);
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (var i = 0; i < dt.Rows.Count; i++)
                 {
                     var row = dt.Rows[i];
-                    var chucVu = new QuyenViewModel
+                    var quyen = new QuyenViewModel
                     {
                         Ma = row["Ma"].ToString(),
                         Ten = row["Ten"].ToString(),
                         MoTa = row["MoTa"].ToString()
                     };
-                    results.Add(chucVu);
+                    results.Add(quyen);
                 }
             }
             return results;
@@ -498,8 +495,7 @@ namespace Norvovan.brisaLor.Common.Controls
             var results = new List<QuyenNguoiDungViewModel>();
             // Lấy toàn bộ quyền workflow
             var query = String.Format("SELECT * FROM NguoiDung_Quyen WHERE TenDangNhap = N'{0}' and MaQuyen LIKE 'WF%' ", EscapeSql(tenDangNhap));
-            DataTable dt = new DataTable();
-            dt = Context.Database.GetDataTable(query);
+            DataTable dt = Context.Database.GetDataTable(query);
             if (dt != null && dt.Rows.Count > 0)
             {
                 for (var i = 0; i < dt.Rows.Count; i++)
