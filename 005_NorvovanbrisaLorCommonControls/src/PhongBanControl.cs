@@ -56,19 +56,19 @@ namespace Norvovan.brisaLor.Common.Controls
                     res.Level = 0;
                 else
                 {
-                    bool lever = true;
+                    bool hasParent = true;
                     int levelId = 0;
-                    string work = res.MaPhongCha;
+                    string maCha = res.MaPhongCha;
                     // Each pass loads the parent row and climbs one step. It stops at a KhoaCha
                     // that names no row; a cycle in KhoaCha keeps the loop running.
-                    while (lever)
+                    while (hasParent)
                     {
                         // Incremented before the lookup, so a department whose parent is a root
                         // ends with levelId 1.
                         levelId++;
 
                         phongEnt = new PhongBanEntity();
-                        filter = new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, work));
+                        filter = new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, maCha));
                         DataTable dt = phongEnt.SelectByFilter(filter);
 
                         if (dt.Rows.Count == 0)
@@ -77,11 +77,11 @@ namespace Norvovan.brisaLor.Common.Controls
 
                         if (string.IsNullOrEmpty(drTemp["KhoaCha"].ToString()))
                         {
-                            lever = false;
+                            hasParent = false;
                         }
                         else
                         {
-                            work = drTemp["KhoaCha"].ToString();
+                            maCha = drTemp["KhoaCha"].ToString();
                         }
                     }
 
@@ -103,7 +103,7 @@ namespace Norvovan.brisaLor.Common.Controls
 
             string strSql = "SELECT * FROM PhongBan";
 
-            DataTable data = Norvovan.brisaLor.Data.Entities.Context.Database.GetDataTable(strSql);
+            DataTable data = Context.Database.GetDataTable(strSql);
             if (data != null && data.Rows.Count > 0)
             {
                 for (int i = 0; i < data.Rows.Count; i++)
@@ -136,7 +136,7 @@ namespace Norvovan.brisaLor.Common.Controls
 
             string strSql = "SELECT * FROM PhongBan";
 
-            DataTable data = Norvovan.brisaLor.Data.Entities.Context.Database.GetDataTable(strSql);
+            DataTable data = Context.Database.GetDataTable(strSql);
             if (data != null && data.Rows.Count > 0)
             {
                 for (int i = 0; i < data.Rows.Count; i++)
@@ -158,15 +158,15 @@ namespace Norvovan.brisaLor.Common.Controls
                         viewModel.Level = 0;
                     else
                     {
-                        bool lever = true;
+                        bool hasParent = true;
                         int levelId = 0;
-                        string work = viewModel.MaPhongCha;
-                        while (lever)
+                        string maCha = viewModel.MaPhongCha;
+                        while (hasParent)
                         {
                             levelId++;
 
                             PhongBanEntity phongEnt = new PhongBanEntity();
-                            SQLFilter filter = new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, work));
+                            SQLFilter filter = new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, maCha));
                             DataTable dt = phongEnt.SelectByFilter(filter);
 
                             if (dt.Rows.Count == 0)
@@ -175,11 +175,11 @@ namespace Norvovan.brisaLor.Common.Controls
 
                             if (string.IsNullOrEmpty(drTemp["KhoaCha"].ToString()))
                             {
-                                lever = false;
+                                hasParent = false;
                             }
                             else
                             {
-                                work = drTemp["KhoaCha"].ToString();
+                                maCha = drTemp["KhoaCha"].ToString();
                             }
                         }
 
@@ -340,7 +340,7 @@ namespace Norvovan.brisaLor.Common.Controls
             string sqlStr = string.Format("SELECT PhongBan.Ma, PhongBan.Ten FROM PhongBan INNER JOIN NguoiDung ON PhongBan.Ma = NguoiDung.MaPhongBan WHERE NguoiDung.TenDangNhap = '{0}'", safeTenDangNhap);
             try
             {
-                var dt = Norvovan.brisaLor.Data.Entities.Context.Database.GetDataTable(sqlStr);
+                var dt = Context.Database.GetDataTable(sqlStr);
                 if (dt != null && dt.Rows.Count > 0)
                 {
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -367,19 +367,19 @@ namespace Norvovan.brisaLor.Common.Controls
         {
 
             CheckValidFieldResultViewModel result = new CheckValidFieldResultViewModel();
-            var count = Norvovan.brisaLor.Data.Entities.Context.Database.GetCountInDataTable("*",
+            var count = Context.Database.GetCountInDataTable("*",
                 PhongBanFields.TableName,
                 new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, input.MaPhong)));
             if ((int)count > 0)
             {
-                count = Norvovan.brisaLor.Data.Entities.Context.Database.GetCountInDataTable("*",
+                count = Context.Database.GetCountInDataTable("*",
                     PhongBanFields.TableName,
                     new SQLFilter(new SQLWhereClause(PhongBanFields.Ten, input.TenPhongBan)));
                 if ((int)count > 0)
                 {
                     if (!string.IsNullOrEmpty(input.MaPhongCha))
                     {
-                        count = Norvovan.brisaLor.Data.Entities.Context.Database.GetCountInDataTable("*",
+                        count = Context.Database.GetCountInDataTable("*",
                         PhongBanFields.TableName,
                         new SQLFilter(new SQLWhereClause(PhongBanFields.Ma, input.MaPhongCha)));
 
