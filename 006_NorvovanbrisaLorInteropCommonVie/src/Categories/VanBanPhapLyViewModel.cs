@@ -1,5 +1,4 @@
 using System;
-using ELoaiVanBanPhapLy = Norvovan.brisaLor.Interop.Common.ViewModel.Categories.LoaiVanBanPhapLyEnum;
 
 namespace Norvovan.brisaLor.Interop.Common.ViewModel.Categories
 {
@@ -31,11 +30,11 @@ namespace Norvovan.brisaLor.Interop.Common.ViewModel.Categories
                 // ones is labelled "Quyết định".
                 if (LoaiVanBanPhapLy.HasValue)
                 {
-                    if (LoaiVanBanPhapLy.Value == (byte)ELoaiVanBanPhapLy.TN_TheoDoiTinhHinhTapCHDD_ChuyenVanPhong)
+                    if (LoaiVanBanPhapLy.Value == (byte)LoaiVanBanPhapLyEnum.TN_TheoDoiTinhHinhTapCHDD_ChuyenVanPhong)
                     {
                         typeTitle = "Phiếu chuyển NVTC";
                     }
-                    else if (LoaiVanBanPhapLy.Value == (byte)ELoaiVanBanPhapLy.TN_PhieuThuThapThongTin)
+                    else if (LoaiVanBanPhapLy.Value == (byte)LoaiVanBanPhapLyEnum.TN_PhieuThuThapThongTin)
                     {
                         typeTitle = "Phiếu thu thập thông tin";
                     }
