@@ -214,8 +214,8 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
             // node being created.
             if (sysInfoNode != null)
             {
-                insUpdateChildNote(xmlDoc, sysInfoNode, "MSG_TYPE", input.MsgType.ToString());
-                insUpdateChildNote(xmlDoc, sysInfoNode, "SEQ_ID", input.SeqId);
+                insUpdateChildNode(xmlDoc, sysInfoNode, "MSG_TYPE", input.MsgType.ToString());
+                insUpdateChildNode(xmlDoc, sysInfoNode, "SEQ_ID", input.SeqId);
             }
 
             //TT_THUADAT/TT_CHITIET
@@ -239,18 +239,18 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
                 {
                     stringBuilder.AppendLine(string.Format("{0}{1}", OauthService.config.baseUrl_TNMT_ShareFile, linkShareFile));
                 }
-                string hosoDonphuongStr = string.Empty;
-                XmlNode hosoDonphuongNode = xmlDoc.SelectSingleNode("/DATA/BODY/ROW/TT_CHUNG/HSPL_VEDAT");
-                if (hosoDonphuongNode != null)
+                string hsplVeDatStr = string.Empty;
+                XmlNode hsplVeDatNode = xmlDoc.SelectSingleNode("/DATA/BODY/ROW/TT_CHUNG/HSPL_VEDAT");
+                if (hsplVeDatNode != null)
                 {
-                    hosoDonphuongStr = hosoDonphuongNode.InnerText;
+                    hsplVeDatStr = hsplVeDatNode.InnerText;
                 }
                 XmlNode ttChungNode = xmlDoc.SelectSingleNode("/DATA/BODY/ROW/TT_CHUNG");
                 if (ttChungNode != null)
                 {
                     // Existing HSPL_VEDAT text is kept and the links are appended after a space;
                     // if TT_CHUNG is absent nothing is written.
-                    insUpdateChildNote(xmlDoc, ttChungNode, "HSPL_VEDAT", string.Format("{0} {1}", hosoDonphuongStr, stringBuilder.ToString()));
+                    insUpdateChildNode(xmlDoc, ttChungNode, "HSPL_VEDAT", string.Format("{0} {1}", hsplVeDatStr, stringBuilder.ToString()));
                 }
             }
             return xmlDoc.OuterXml;
@@ -279,21 +279,21 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
             XmlNode headerNode = xmlDoc.SelectSingleNode("/DATA/HEADER");
             if (headerNode != null)
             {
-                insUpdateChildNote(xmlDoc, headerNode, "REQUEST_ID", input.RequestId.ToString());
+                insUpdateChildNode(xmlDoc, headerNode, "REQUEST_ID", input.RequestId.ToString());
                 // Invariant culture keeps month abbreviations in English, e.g. "05-Mar-2021
                 // 14:07:09", whatever the server locale is.
-                insUpdateChildNote(xmlDoc, headerNode, "REQUEST_DATE", input.RequestDate.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture));
-                insUpdateChildNote(xmlDoc, headerNode, "ORIGINAL_DATE", input.OriginalDate.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+                insUpdateChildNode(xmlDoc, headerNode, "REQUEST_DATE", input.RequestDate.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture));
+                insUpdateChildNode(xmlDoc, headerNode, "ORIGINAL_DATE", input.OriginalDate.ToString("dd-MMM-yyyy HH:mm:ss", CultureInfo.InvariantCulture));
                 if (requestType == 1)
                 {
-                    insUpdateChildNote(xmlDoc, headerNode, "NGUOICHUYEN", input.TenNguoiChuyen);
-                    insUpdateChildNote(xmlDoc, headerNode, "NGAYCHUYEN", input.RequestDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
+                    insUpdateChildNode(xmlDoc, headerNode, "NGUOICHUYEN", input.TenNguoiChuyen);
+                    insUpdateChildNode(xmlDoc, headerNode, "NGAYCHUYEN", input.RequestDate.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
                 }
                 // Transaction and error fields are cleared so a reused request does not carry over
                 // a previous reply's values.
-                insUpdateChildNote(xmlDoc, headerNode, "TRAN_CODE", string.Empty);
-                insUpdateChildNote(xmlDoc, headerNode, "ERROR_CODE", string.Empty);
-                insUpdateChildNote(xmlDoc, headerNode, "ERROR_DESC", string.Empty);
+                insUpdateChildNode(xmlDoc, headerNode, "TRAN_CODE", string.Empty);
+                insUpdateChildNode(xmlDoc, headerNode, "ERROR_CODE", string.Empty);
+                insUpdateChildNode(xmlDoc, headerNode, "ERROR_DESC", string.Empty);
             }
 
             if (requestType == 2 || requestType == 3)
@@ -302,7 +302,7 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
                 XmlNode thamSoNode = xmlDoc.SelectSingleNode("/DATA/BODY/ROW/THAMSO");
                 if (thamSoNode != null)
                 {
-                    insUpdateChildNote(xmlDoc, thamSoNode, "MSG_TYPE", input.MsgType.ToString());
+                    insUpdateChildNode(xmlDoc, thamSoNode, "MSG_TYPE", input.MsgType.ToString());
                 }
             }
 
@@ -315,18 +315,18 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
         /// Sets the text of the named direct child, creating it at the end of the parent if absent;
         /// tagNameChild is evaluated as an XPath expression.
         /// </summary>
-        private static void insUpdateChildNote(XmlDocument doc, XmlNode parentNote, string tagNameChild, string valueChild)
+        private static void insUpdateChildNode(XmlDocument doc, XmlNode parentNode, string tagNameChild, string valueChild)
         {
-            XmlNode childNote = parentNote.SelectSingleNode(tagNameChild);
-            if (childNote == null)
+            XmlNode childNode = parentNode.SelectSingleNode(tagNameChild);
+            if (childNode == null)
             {
-                childNote = doc.CreateElement(tagNameChild);
-                childNote.InnerText = valueChild;
-                parentNote.AppendChild(childNote);
+                childNode = doc.CreateElement(tagNameChild);
+                childNode.InnerText = valueChild;
+                parentNode.AppendChild(childNode);
             }
             else
             {
-                childNote.InnerText = valueChild;
+                childNode.InnerText = valueChild;
             }
         }
 
@@ -334,19 +334,19 @@ namespace Norvovan.brisaLor.Controls.Tax.Services
         /// Removes at most one CDATA section among direct children; nested or further CDATA
         /// sections stay.
         /// </summary>
-        private static void removeCdataChildNode(XmlNode parentNote)
+        private static void removeCdataChildNode(XmlNode parentNode)
         {
-            XmlNode childCdataNote = null;
-            foreach (XmlNode childNote in parentNote)
+            XmlNode childCdataNode = null;
+            foreach (XmlNode childNode in parentNode)
             {
-                if (childNote.Name == "#cdata-section")
+                if (childNode.Name == "#cdata-section")
                 {
-                    childCdataNote = childNote;
+                    childCdataNode = childNode;
                     break;
                 }
             }
-            if (childCdataNote != null)
-                parentNote.RemoveChild(childCdataNote);
+            if (childCdataNode != null)
+                parentNode.RemoveChild(childCdataNode);
         }
     }
 }
