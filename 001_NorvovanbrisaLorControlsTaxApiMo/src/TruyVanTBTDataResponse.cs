@@ -1,31 +1,28 @@
-using System.Collections.Generic;
 using System.Xml.Serialization;
 
 namespace Norvovan.brisaLor.Controls.Tax.ApiModels
 {
     /// <summary>
-    /// BODY of a tax notice reply, expected to hold a single ROW.
+    /// Reply to a tax notice query, sharing the DATA root name with TruyVanTBTDataRequest, so the
+    /// serializer must be told which type to read.
     /// </summary>
-    [XmlRoot(ElementName = "BODY")]
-    public class TruyVanTBTBodyResponse
+    [XmlRoot(ElementName = "DATA")]
+    public class TruyVanTBTDataResponse
     {
-        [XmlElement(ElementName = "ROW")]
-        public TruyVanTBTRowResponse Row { get; set; }
+        /// <summary>
+        /// Reuses the query header shape, so response headers carry the same VERSION, ERROR_CODE
+        /// and ERROR_DESC fields as requests.
+        /// </summary>
+        [XmlElement(ElementName = "HEADER")]
+        public TruyVanTBTHeaderResponse Header { get; set; }
+        [XmlElement(ElementName = "BODY")]
+        public TruyVanTBTBodyResponse Body { get; set; }
+        [XmlElement(ElementName = "SECURITY")]
+        public SecurityResponse Security { get; set; }
     }
 
-    [XmlRoot(ElementName = "ROW")]
-    public class TruyVanTBTRowResponse
+    [XmlRoot(ElementName = "HEADER")]
+    public class TruyVanTBTHeaderResponse : HeaderRequestResponse_TruyVan
     {
-        [XmlElement(ElementName = "THAMSO")]
-        public ThamSoTruyVanTBTRequest ThamSo { get; set; }
-
-        [XmlElement(ElementName = "KETQUA")]
-        public TruyVanTBTKetQuaResponse KetQua { get; set; }
-
-        /// <summary>
-        /// Repeated NNT elements with no wrapper, one per taxpayer; stays null when none are sent.
-        /// </summary>
-        [XmlElement(ElementName = "NNT")]
-        public List<TruyVanTBTNNTResponse> NguoiNopThue { get; set; }
     }
 }
