@@ -72,7 +72,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     OutputLpmData data = new OutputLpmData();
                     var dataResult = rs.Content.ReadAsStringAsync().Result;
 
-                    OutputLpmApi result = Newtonsoft.Json.JsonConvert.DeserializeObject<OutputLpmApi>(dataResult);
+                    OutputLpmApi result = JsonConvert.DeserializeObject<OutputLpmApi>(dataResult);
                     if (!result.IsError)
                     {
                         data = result.Data;
@@ -83,7 +83,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show("Không tải được thông tin phiếu chuyển! " + ex.Message);
+                MessageBox.Show("Không tải được thông tin phiếu chuyển! " + ex.Message);
                 return null;
             }
         }
@@ -100,7 +100,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 if (rs.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     var data = rs.Content.ReadAsStringAsync().Result;
-                    var result = Newtonsoft.Json.JsonConvert.DeserializeObject<OutputThongTinChungPhieuChuyen>(data);
+                    var result = JsonConvert.DeserializeObject<OutputThongTinChungPhieuChuyen>(data);
                     return result;
                 }
                 return null;
@@ -189,7 +189,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 string urlApi = isCadas == 0 ? urlLpm : urlCadas;
                 HttpClient clientConnect2Api = new HttpClient();
                 clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                clientConnect2Api.BaseAddress = new Uri(string.Format("{0}", urlApi));               
+                clientConnect2Api.BaseAddress = new Uri(urlApi);               
                 var command = new
                 {
                     HoSoDangKyId = id,
@@ -215,19 +215,17 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 {
                     if (isCadas == 0)
                     {
-                        var result = new LpmApiResult<bool>();
                         var data = rs.Content.ReadAsStringAsync().Result;
-                        result = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<bool>>(data);
+                        var result = JsonConvert.DeserializeObject<LpmApiResult<bool>>(data);
                         return result.Data;
                     }
                     else
                     {
-                        bool r = false;
                         string s = rs.Content.ReadAsStringAsync().Result;
-                        r = JsonConvert.DeserializeObject<bool>(s);
+                        bool r = JsonConvert.DeserializeObject<bool>(s);
                         if (!r)
                         {
-                            var bodyCadas = Newtonsoft.Json.JsonConvert.SerializeObject(command, Newtonsoft.Json.Formatting.Indented);
+                            var bodyCadas = JsonConvert.SerializeObject(command, Formatting.Indented);
                             GhiLog_CallApi_Loi(bodyCadas);
                         }
                         return r;
@@ -254,8 +252,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     Directory.CreateDirectory(appFolder);
                 }
 
-                string jsonFormatted = bodyCadas;
-                string log = $"[{DateTime.Now:yyyy-MM-dd HH:mm:ss}] {jsonFormatted}";
+                string log = $"[{DateTime.Now:yyyy-MM-dd HH:mm:ss}] {bodyCadas}";
 
                 if (File.Exists(logFilePath))
                 {
@@ -288,7 +285,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     List<string> lstHsFiles = null;
                     var dataResult = rs.Content.ReadAsStringAsync().Result;
 
-                    LpmApiResult<List<string>> result = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<List<string>>>(dataResult);
+                    LpmApiResult<List<string>> result = JsonConvert.DeserializeObject<LpmApiResult<List<string>>>(dataResult);
                     if (!result.IsError)
                     {
                         lstHsFiles = result.Data;
@@ -315,7 +312,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                 HttpClient clientConnect2Api = new HttpClient();
                 clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                string urlApi = string.Format(HttpLPMAddressDefault + "/api/HoSoDangKy/LayThongTinPhieuChuyenByDanhSachIdChuSd", Array.Empty<object>());
+                string urlApi = HttpLPMAddressDefault + "/api/HoSoDangKy/LayThongTinPhieuChuyenByDanhSachIdChuSd";
 
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(query), Encoding.UTF8, "application/json");
                 HttpResponseMessage resp = clientConnect2Api.PostAsync(urlApi, content).Result;
@@ -355,14 +352,14 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     };
 
                     clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                    string urlApi = string.Format(HttpLPMAddressDefault + "/api/ShortUrl/CreateShortUrl");
+                    string urlApi = HttpLPMAddressDefault + "/api/ShortUrl/CreateShortUrl";
 
                     HttpContent content = new StringContent(JsonConvert.SerializeObject(command), Encoding.UTF8, "application/json");
                     HttpResponseMessage resp = clientConnect2Api.PostAsync(urlApi, content).Result;
                     if (resp.StatusCode == System.Net.HttpStatusCode.OK)
                     {
                         ShortUrlVM dataResult = null;
-                        LpmApiResult<ShortUrlVM> result = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<ShortUrlVM>>(resp.Content.ReadAsStringAsync().Result);
+                        LpmApiResult<ShortUrlVM> result = JsonConvert.DeserializeObject<LpmApiResult<ShortUrlVM>>(resp.Content.ReadAsStringAsync().Result);
                         if (!result.IsError)
                         {
                             dataResult = result.Data;
@@ -374,7 +371,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
             }
             catch (Exception e)
             {
-                System.Windows.Forms.MessageBox.Show(e.Message);
+                MessageBox.Show(e.Message);
                 throw new Exception(e.ToString());
             }
         }
@@ -392,13 +389,13 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                 string objectKey = paraObjectName.Replace(_endpoint + "/" + paraBucketName + "/", "");
                 var s3Client = new AmazonS3Client(DigitalSign.Decrypt(_accessKey,""), DigitalSign.Decrypt(_secretKey,""), config);
-                var fileTransferUtility = new Amazon.S3.Transfer.TransferUtility(s3Client);
+                var fileTransferUtility = new TransferUtility(s3Client);
                 await fileTransferUtility.UploadAsync(streamData, paraBucketName, objectKey);
                 return true;
             }
             catch (Exception e)
             {
-                System.Windows.Forms.MessageBox.Show(e.Message);
+                MessageBox.Show(e.Message);
                 //thu lai
                 try
                 {
@@ -411,14 +408,14 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                     string objectKey = paraObjectName.Replace(_endpoint + "/" + paraBucketName + "/", "");
                     var s3Client = new AmazonS3Client(DigitalSign.Decrypt(_accessKey), DigitalSign.Decrypt(_secretKey), config);
-                    var putRequest1 = new Amazon.S3.Model.PutObjectRequest
+                    var putRequest = new Amazon.S3.Model.PutObjectRequest
                     {
                         BucketName = paraBucketName,
                         Key = objectKey,
                         ContentType = "application/pdf"
                     };
-                    putRequest1.InputStream = streamData;
-                    await s3Client.PutObjectAsync(putRequest1);
+                    putRequest.InputStream = streamData;
+                    await s3Client.PutObjectAsync(putRequest);
                     return true;
                 }
                 catch (Exception ex)
@@ -436,7 +433,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
             }
             catch (Exception e)
             {
-                System.Windows.Forms.MessageBox.Show("Không upload được file lên hệ thông lưu trữ " + e.Message);
+                MessageBox.Show("Không upload được file lên hệ thông lưu trữ " + e.Message);
                 return false;
             }
         }
@@ -454,14 +451,14 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                 string objectKey = paraObjectName.Replace(_endpoint + "/" + paraBucketName + "/", "");
                 var s3Client = new AmazonS3Client(DigitalSign.Decrypt(_accessKey), DigitalSign.Decrypt(_secretKey), config);
-                var putRequest1 = new Amazon.S3.Model.PutObjectRequest
+                var putRequest = new Amazon.S3.Model.PutObjectRequest
                 {
                     BucketName = paraBucketName,
                     Key = objectKey,
                     FilePath = pathFile,
                     ContentType = "application/pdf"
                 };
-                await s3Client.PutObjectAsync(putRequest1);
+                await s3Client.PutObjectAsync(putRequest);
 
                 return true;
             }
@@ -521,7 +518,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                 HttpClient clientConnect2Api = new HttpClient();
                 clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                string urlApi = string.Format(HttpLPMAddressDefault + "/api/HoSoFileDinhKem/PresignedPutObject");
+                string urlApi = HttpLPMAddressDefault + "/api/HoSoFileDinhKem/PresignedPutObject";
                 var command = new
                 {
                     ObjectPath = objectKey,
@@ -532,7 +529,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 if (resp.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string rep = await resp.Content.ReadAsStringAsync();
-                    LpmApiResult<string> data = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<string>>(rep);
+                    LpmApiResult<string> data = JsonConvert.DeserializeObject<LpmApiResult<string>>(rep);
                     if (!data.IsError)
                     {
                         urlString = data.Data;
@@ -549,13 +546,13 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show("Có lỗi khi get presigned! " + data.Message);
+                        MessageBox.Show("Có lỗi khi get presigned! " + data.Message);
                         return false;
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show("Có lỗi khi get presigned! " + resp.StatusCode.ToString());
+                    MessageBox.Show("Có lỗi khi get presigned! " + resp.StatusCode.ToString());
                     return false;
                 }
             }
@@ -574,7 +571,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                 HttpClient clientConnect2Api = new HttpClient();
                 clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                string urlApi = string.Format(HttpLPMAddressDefault + "/api/HoSoFileDinhKem/PresignedGetObject");
+                string urlApi = HttpLPMAddressDefault + "/api/HoSoFileDinhKem/PresignedGetObject";
                 var command = new
                 {
                     ObjectPath = objectKey,
@@ -586,7 +583,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 if (resp.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string rep = await resp.Content.ReadAsStringAsync();
-                    LpmApiResult<string> data = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<string>>(rep);
+                    LpmApiResult<string> data = JsonConvert.DeserializeObject<LpmApiResult<string>>(rep);
                     if (!data.IsError)
                     {
                         urlString = data.Data;
@@ -594,13 +591,13 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show("Có lỗi khi get presigned! " + data.Message);
+                        MessageBox.Show("Có lỗi khi get presigned! " + data.Message);
                         return string.Empty;
                     }
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show("Có lỗi khi get presigned! " + resp.StatusCode.ToString());
+                    MessageBox.Show("Có lỗi khi get presigned! " + resp.StatusCode.ToString());
                     return string.Empty;
                 }
             }
@@ -623,7 +620,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
                 string objectKey = paraObjectName.Replace(_endpoint + "/" + paraBucketName + "/", "");
                 var s3Client = new AmazonS3Client(DigitalSign.Decrypt(_accessKey), DigitalSign.Decrypt(_secretKey), config);
-                var fileTransferUtility = new Amazon.S3.Transfer.TransferUtility(s3Client);
+                var fileTransferUtility = new TransferUtility(s3Client);
                 await fileTransferUtility.UploadAsync(pathFile, paraBucketName, objectKey);
                 return true;
             }
@@ -672,7 +669,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
             {
                 HttpClient clientConnect2Api = new HttpClient();
                 clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                string urlApi = string.Format(HttpLPMAddressDefault + "/api/HoSoDangKy/CapNhatPhieuChuyenPdf");
+                string urlApi = HttpLPMAddressDefault + "/api/HoSoDangKy/CapNhatPhieuChuyenPdf";
 
 
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(command), Encoding.UTF8, "application/json");
@@ -680,7 +677,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 if (resp.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string rep = await resp.Content.ReadAsStringAsync();
-                    LpmApiResult<bool> data = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<bool>>(rep);
+                    LpmApiResult<bool> data = JsonConvert.DeserializeObject<LpmApiResult<bool>>(rep);
                     if (!data.IsError)
                     {
                         return data.Data;
@@ -702,14 +699,14 @@ namespace Norvovan.brisaLor.SignThueXMLApp
             {
                 HttpClient clientConnect2Api = new HttpClient();
                 clientConnect2Api.DefaultRequestHeaders.Add("Authorization", token);
-                string urlApi = string.Format(HttpLPMAddressDefault + "/api/HoSoDangKy/CapNhatPhatHanhPhieuChuyen");
+                string urlApi = HttpLPMAddressDefault + "/api/HoSoDangKy/CapNhatPhatHanhPhieuChuyen";
 
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(command), Encoding.UTF8, "application/json");
                 HttpResponseMessage resp = clientConnect2Api.PostAsync(urlApi, content).Result;
                 if (resp.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     string rep = await resp.Content.ReadAsStringAsync();
-                    LpmApiResult<bool> data = Newtonsoft.Json.JsonConvert.DeserializeObject<LpmApiResult<bool>>(rep);
+                    LpmApiResult<bool> data = JsonConvert.DeserializeObject<LpmApiResult<bool>>(rep);
                     if (!data.IsError)
                     {
                         return data.Data;
@@ -807,9 +804,9 @@ namespace Norvovan.brisaLor.SignThueXMLApp
 
         public static StorageInfo GetTenantStorageInfo(string token)
         {
-            int _maxRetry = 3;
-            int _retry = 1;
-            while (_retry <= _maxRetry)
+            int maxRetry = 3;
+            int retry = 1;
+            while (retry <= maxRetry)
             {
                 try
                 {
@@ -830,8 +827,8 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                 catch
                 {
                 }
-                if (_retry < _maxRetry) Thread.Sleep(1000);
-                _retry++;
+                if (retry < maxRetry) Thread.Sleep(1000);
+                retry++;
             }
             return null;
         }
