@@ -73,7 +73,7 @@ namespace Norvovan.brisaLor.SignThueXMLApp
                         }
                         if (message != null)
                         {
-                            WebService.HttpCadasAddressDefault = message?.CadasUrl;
+                            WebService.HttpCadasAddressDefault = message.CadasUrl;
                             WebService.HttpLPMAddressDefault = message.LpmUrl;
                         }
                         f = new FormSignXmlThue(param[0], param[1], param[2], Convert.ToInt16(param[3]), Convert.ToInt16(param[4]));
