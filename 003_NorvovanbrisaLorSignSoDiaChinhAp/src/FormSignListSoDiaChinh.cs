@@ -19,8 +19,8 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
     public partial class FormSignListSoDiaChinh : Form
     {
         private string PATH_WEBSERVER = Path.GetTempPath() + "KySoTemps\\";
-        List<SoDiaChinh> _listPhieuChuyen;
-        SoDiaChinh curentPhieuChuyen;
+        List<SoDiaChinh> _listSoDiaChinh;
+        SoDiaChinh currentSoDiaChinh;
         string _xmlThue = "";
         string _xmlThueOriginal = "";
         string _html = "";
@@ -115,17 +115,17 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
             // The per-executable IE emulation value 11000 makes the WebBrowser control render in
             // IE11 mode. It is keyed by the exe file name and written under HKCU, so no elevation
             // is needed.
-            using (var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree))
+            using (var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Main\FeatureControl\FEATURE_BROWSER_EMULATION", RegistryKeyPermissionCheck.ReadWriteSubTree))
             {
                 if (key != null)
                 {
-                    key.SetValue(appName, 11000, Microsoft.Win32.RegistryValueKind.DWord);
+                    key.SetValue(appName, 11000, RegistryValueKind.DWord);
                 }
             }
 
             // The list is awaited synchronously, so it exists before PDFs are exported and rows
             // are added.
-            _listPhieuChuyen = WebService.GetDanhSachSoDiaChinhAsync(_bearerToken, _idChuSdThuaDats, false).Result;
+            _listSoDiaChinh = WebService.GetDanhSachSoDiaChinhAsync(_bearerToken, _idChuSdThuaDats, false).Result;
             string folderName = "pdf";
             string currentDirectory = @"C:\AppKySoDiaChinh";
             string path = Path.Combine(currentDirectory, folderName);
@@ -142,10 +142,10 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
             {
                 System.IO.File.Delete(file);
             }
-            if (_listPhieuChuyen != null)
+            if (_listSoDiaChinh != null)
             {
 
-                var IdChusdthuadats = _listPhieuChuyen.Select(x => x.Idchusdthuadat).ToList();
+                var idChusdthuadats = _listSoDiaChinh.Select(x => x.Idchusdthuadat).ToList();
 
                 this.Invoke(new MethodInvoker(() =>
                 {
@@ -153,7 +153,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                 }));
                 // Later lookups expect each file in this folder as <Idchusdthuadat>.pdf, and any
                 // missing one is exported again on demand.
-                await WebService.ExportPDFFull(_bearerToken, IdChusdthuadats, _currentUserInfo, _objAuth, path);
+                await WebService.ExportPDFFull(_bearerToken, idChusdthuadats, _currentUserInfo, _objAuth, path);
                 this.Invoke(new MethodInvoker(() =>
                 {
                     lblStatus.Text = "Tạo Pdf hồ sơ địa thành công!";
@@ -164,7 +164,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
             }
 
             // With a null list, i < null is false, so no rows are added.
-            for (int i = 0; i < _listPhieuChuyen?.Count; i++)
+            for (int i = 0; i < _listSoDiaChinh?.Count; i++)
             {
                 // Subitem order must match the indices read in listViewHoSo_Click: 1 Soto, 2
                 // Sothututhua, 3 Tenchu, 4 Idchusdthuadat. The Id column has width 0, and Iddvhc
@@ -172,12 +172,12 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                 ListViewItem item = new ListViewItem(new string[]{
 
                         (i+1).ToString(),
-                                _listPhieuChuyen[i].Soto,
-                                _listPhieuChuyen[i].Sothututhua,
-                                _listPhieuChuyen[i].Tenchu,
-                                _listPhieuChuyen[i].Idchusdthuadat,
-                                _listPhieuChuyen[i].Iddvhc,
-                                _listPhieuChuyen[i].Diachichu
+                                _listSoDiaChinh[i].Soto,
+                                _listSoDiaChinh[i].Sothututhua,
+                                _listSoDiaChinh[i].Tenchu,
+                                _listSoDiaChinh[i].Idchusdthuadat,
+                                _listSoDiaChinh[i].Iddvhc,
+                                _listSoDiaChinh[i].Diachichu
 
                 });
                 listViewHoSo.Items.Add(item);
@@ -229,12 +229,11 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                 }));
                 // The list is fetched again instead of reusing the one from load, so the check
                 // below sees entries recorded since the form opened.
-                _listPhieuChuyen = WebService.GetDanhSachSoDiaChinhAsync(_bearerToken, _idChuSdThuaDats, false).Result;
+                _listSoDiaChinh = WebService.GetDanhSachSoDiaChinhAsync(_bearerToken, _idChuSdThuaDats, false).Result;
                 this.Invoke(new MethodInvoker(() =>
                 {
                     lblStatus.Text = "Bắt đầu ký số.";
                 }));
-                string UrlStorage = "";
                 bool coLoi = false;
                 // The certificate is chosen once for the whole batch. On cancel it is null, and
                 // the batch stops before anything is signed.
@@ -244,18 +243,18 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                     EnableAllControls(this);
                     return;
                 }
-                if (_listPhieuChuyen.Count > 0)
+                if (_listSoDiaChinh.Count > 0)
                 {
 
-                    for (int i = 0; i < _listPhieuChuyen.Count; i++)
+                    for (int i = 0; i < _listSoDiaChinh.Count; i++)
                     {
-                        SoDiaChinh sdc = _listPhieuChuyen[i];
+                        SoDiaChinh sdc = _listSoDiaChinh[i];
                         List<FileSigned> listFileDinhKem = new List<FileSigned>();
 
                         string folderName = "pdf";
                         string currentDirectory = @"C:\AppKySoDiaChinh";
-                        string patht = Path.Combine(currentDirectory, folderName);
-                        string localUrl = Path.Combine(patht, sdc.Idchusdthuadat + ".pdf");
+                        string folderPath = Path.Combine(currentDirectory, folderName);
+                        string localUrl = Path.Combine(folderPath, sdc.Idchusdthuadat + ".pdf");
                         if (!File.Exists(localUrl))
                         {
                             this.Invoke(new MethodInvoker(() =>
@@ -449,7 +448,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
                         // PDF coordinates start at the bottom-left, so this box sits in the
                         // bottom-right corner of the last page. On an A4 page of 595 x 842 points,
                         // x = 595 - 250 - 10 = 335, which gives the box (335,10)-(585,60).
-                        iTextSharp.text.Rectangle topLeftRec = new iTextSharp.text.Rectangle(signatureX, signatureY, signatureX + signatureWidth, signatureY + signatureHeight);
+                        iTextSharp.text.Rectangle bottomRightRec = new iTextSharp.text.Rectangle(signatureX, signatureY, signatureX + signatureWidth, signatureY + signatureHeight);
 
                         if (File.Exists(DestPdfFileName))
                         {
@@ -506,7 +505,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
 
                         signatureAppearance.Layer2Text = text;
 
-                        iTextSharp.text.Rectangle rect = topLeftRec;
+                        iTextSharp.text.Rectangle rect = bottomRightRec;
                         if (viTri != null)
                         {
                             rect = viTri;
@@ -545,8 +544,8 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
 
                         // Only the success of the presigned request is checked. The returned
                         // FileSigned keeps the relative path, not the presigned link.
-                        var PresignedGetObject = await WebService.PresignedGetObjectAsync(fileSigned.Data.StoredRelativePath, _bearerToken);
-                        if (PresignedGetObject != null && PresignedGetObject.Status)
+                        var presignedGetObject = await WebService.PresignedGetObjectAsync(fileSigned.Data.StoredRelativePath, _bearerToken);
+                        if (presignedGetObject != null && presignedGetObject.Status)
                         {
                             return new FileSigned() { Url = fileSigned.Data.StoredRelativePath, NameFile = Path.GetFileName(DestPdfFileName), PathLocal = DestPdfFileName };
                         }
@@ -623,7 +622,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
             }));
             // Only Idchusdthuadat of the rebuilt entry is used to load the preview.
             var selectedItem = listViewHoSo.SelectedItems[0];
-            curentPhieuChuyen = new SoDiaChinh
+            currentSoDiaChinh = new SoDiaChinh
             {
                 Soto = selectedItem.SubItems[1].Text,
                 Sothututhua = selectedItem.SubItems[2].Text,
@@ -632,7 +631,7 @@ namespace Norvovan.brisaLor.SignSoDiaChinhApp
 
             };
 
-            await LoadThongTinSodiachinh(curentPhieuChuyen.Idchusdthuadat, _currentUserInfo, _objAuth, listViewHoSo.SelectedIndices[0]);
+            await LoadThongTinSodiachinh(currentSoDiaChinh.Idchusdthuadat, _currentUserInfo, _objAuth, listViewHoSo.SelectedIndices[0]);
             this.Invoke(new MethodInvoker(() =>
             {
                 lblStatus.Text = "Tải xong.";
