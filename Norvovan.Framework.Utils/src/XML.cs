@@ -93,12 +93,12 @@ namespace Norvovan.Framework.Utils
             System.Windows.Forms.ToolStripMenuItem itemchild = null;
             int i = 0;
             string strs = "";
-            foreach (System.Windows.Forms.ToolStripItem item1 in item.DropDownItems)
+            foreach (System.Windows.Forms.ToolStripItem childItem in item.DropDownItems)
             {
                 itemchild = null;
                 try
                 {
-                    itemchild = (System.Windows.Forms.ToolStripMenuItem)item1;
+                    itemchild = (System.Windows.Forms.ToolStripMenuItem)childItem;
                 }
                 catch
                 {
